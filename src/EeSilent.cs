@@ -569,7 +569,7 @@ namespace EeSilent
                 Keys.ShiftKey | Keys.Space | xCtUshf);
             SetHotKey(EnumCmd.ShowHideBarEach,
                 xLRMShift | Keys.Control);
-            SetHotKey(EnumCmd.Recover,
+            SetHotKey(EnumCmd.HotKeyRecover,
                 Keys.F15 | xCtUshf | Keys.Alt);
         }
         /// <summary>

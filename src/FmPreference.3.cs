@@ -259,7 +259,7 @@ namespace EeSilent
         {
             // The icon scale is split into equal steps, one per label except the last. Example:
             // scale 200 and 5 labels give a step of 50, so labels read "0 ～ 50.0", "以上", "", "".
-            double dStep = (double)Params.oOther.IconScale / (oLbIcons.Length - 1);
+            double dStep = (double)Params.oSetgs.oOther.IconScale / (oLbIcons.Length - 1);
             bool bMin = false;
             string sFormat = "0.0";
             for (int i = 0; i < oLbIcons.Length - 1; i++)
@@ -332,7 +332,7 @@ namespace EeSilent
 
             return oResult;
         }
-        private static void UpdateTimeAct(bool bNotImedInform)
+        private static void UpdateTimeAct(bool bNotImedInform = false)
         {
             if (bIgnore)
             {
@@ -654,7 +654,7 @@ namespace EeSilent
             {
                 WriteBtSizeAndLocation();
 
-                if (!Params.oOther.FixFontSize)
+                if (!Params.oSetgs.oOther.FixFontSize)
                 {
                     WriteFont(EnumTarget.Bar);
                 }
@@ -663,7 +663,7 @@ namespace EeSilent
             {
                 WriteBtMeterSzLoc();
 
-                if (!Params.oOther.FixFontSize)
+                if (!Params.oSetgs.oOther.FixFontSize)
                 {
                     WriteFont(EnumTarget.Meter);
                 }
@@ -878,7 +878,7 @@ namespace EeSilent
                 oFmPref.Visible = true;
             }
 
-            if (dcPageDisplayed[oPageNew] && Params.oOther.OpenAtPreference)
+            if (dcPageDisplayed[oPageNew] && Params.oSetgs.oOther.OpenAtPreference)
             {
                 fmBar.ShowHideBar(true, !bBarVisibleBefor);
                 // Records which windows were hidden before so closing preferences can hide them
@@ -967,7 +967,7 @@ namespace EeSilent
                     }
 
                     break;
-                case EnumNumber.InBar:
+                default:
                     WriteFont(btNumFont, oVolNum.FontBar, iBarHeight);
 
                     for (int i = 0; i < 3; i++)
@@ -1068,7 +1068,7 @@ namespace EeSilent
                 oFmPref.btMeterSzLoc.Text = sBtn;
             }
         }
-        private static void WriteFont(Control oControl, Font oFont, int iHeight)
+        private static void WriteFont(Control oControl, Font oFont, int iHeight = 0)
         {
             string sText;
             if (oOther.FixFontSize || iHeight <= 0)

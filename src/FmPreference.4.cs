@@ -659,7 +659,7 @@ namespace EeSilent
             for (int iSet = 0; iSet < Params.saCommand.Length; iSet++)
             {
                 // The MaxCount slot is skipped, and only slots with a key assigned are counted.
-                if (iSet != (int)EnumCmd.MaxCount && oOther.HotKey[iSet].KeyData != 0)
+                if (iSet != (int)EnumCmd.HotKeyRecover && oOther.HotKey[iSet].KeyData != 0)
                 { iCount++; }
             }
 
@@ -966,7 +966,7 @@ namespace EeSilent
           @param[in]  bAllItem   true:ALL value. false:vol, bright, cpu set max. null:here.
           @param[in]  bLogAndStatus  If true, status and log.
           @param[in]  sInfo     sInfo */
-        internal static void SetPresetCurrent(int iPreset, bool? bAllItem, bool bLogAndStatus, string sInfo)
+        internal static void SetPresetCurrent(int iPreset, bool? bAllItem = null, bool bLogAndStatus = true, string sInfo = "")
         {
             if (iPreset < 0 || iPreset >= Params.VolSetgs.Preset.Length)
             { return; }
@@ -1064,7 +1064,7 @@ namespace EeSilent
             // act.
             foreach (Control oControl in oaNoSound)
             { oControl.Enabled = bEnable; }
-            cxNoSoundForce.Enabled = bEnable && oNoSound.oItems[iIndex].Act != EnumNoSound.Nop;
+            cxNoSoundForce.Enabled = bEnable && oNoSound.oItems[iIndex].Act != EnumNoSound.Program;
 
             bool bEnableProg = bEnable && oNoSound.oItems[iIndex].Act == EnumNoSound.Program;
             foreach (Control oControl in oaNoSoundProg)
@@ -1110,7 +1110,7 @@ namespace EeSilent
                 {
                     // The value field is enabled only when the entry sets a level. The program
                     // controls follow SetRun, and every check here also needs a selected entry.
-                    bool bLevel = bEnable && oSilent.SetLevel != EnumActLevel.Nop;
+                    bool bLevel = bEnable && oSilent.SetLevel != EnumSilentLevel.Nop;
                     lbSilentValue.Enabled = bLevel;
                     nudSilentValue.Enabled = bLevel;
 

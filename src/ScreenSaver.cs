@@ -6,7 +6,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Management;
 using System.Text.RegularExpressions;
-using static EeSilent.Util;
+using static Library.Util;
 
 namespace EeSilent {
 	class ScreenSaver {

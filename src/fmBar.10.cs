@@ -129,7 +129,7 @@ namespace EeSilent
         /// <param name="eFlag">処理の起動手段</param>
         /// <param name="sStatus">処理される内容　または処理の種類</param>
         /// <param name="sInfo">処理の補足情報</param>
-        internal static void Log(DateTime dtDate, EnumFlag eFlag, string sStatus, string sInfo)
+        internal static void Log(DateTime dtDate, EnumFlag eFlag, string sStatus, string sInfo = "")
         {
             // Logging is skipped silently until the log window object exists, so calls made during
             // start-up leave no trace.
@@ -295,7 +295,7 @@ namespace EeSilent
                 {
                     if (iCommand == iRecover)
                     {
-                        if (oSetgs.oHotKeyRecover.Recover == Params.VolSetgs.ClHotKeyRecover.EnumRecover.No || iRegist == 0)
+                        if (oSetgs.oHotKeyRecover.Recover == Params.VolSetgs.ClHotKeyRecover.EnumRecover.None || iRegist == 0)
                         {
                             // Because of this break, every command after the recover slot is also
                             // left unregistered.

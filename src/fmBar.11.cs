@@ -14,7 +14,7 @@ using CoreAudioApi;
 using static Library.FormA;
 using static Library.MsgBoxA;
 using static Library.Util;
-using static EeSilent.Library.MyA;
+using static Library.MyA;
 using static EeSilent.Params;
 using Library;
 

@@ -15,7 +15,7 @@ using static Library.Util;
 using static Library.Sound;
 using static System.Convert;
 using static System.Math;
-using static Params;
+using static EeSilent.Params;
 using static EeSilent.fmPreference;
 using static EeSilent.fmMeter;
 using static EeSilent.fmBarEach;
@@ -199,8 +199,8 @@ namespace EeSilent {
       else if (oTag is Button) {
         //ボタン
         bExecuteCommand((oTag == oFmPref.btCmdKey)
-                            ? EnumCmd.DialogCmdKey
-                            : EnumCmd.DialogCmdMouse,
+                            ? EnumCmd.CommandKey
+                            : EnumCmd.HotKey,
                         "ctMenuPrefClicked");
       } else if (oTag is EnumClose) {
         EnumClose ec = (EnumClose)oTag;
@@ -969,7 +969,7 @@ namespace EeSilent {
       // key code alone, but only with no modifier or a single one.
       if ((eCType == EnumCmdType.Other) || (eCType==EnumCmdType.NoObject)) {
         return;
-      } else if (eCType == EnumCmdType.Normal) {
+      } else if (eCType == EnumCmdType.Undefined) {
         //修飾キー単独で、キー指定が不明だと取り残しエラー
         switch (mKeym) {
           case Keys.None: case Keys.Shift:
@@ -987,13 +987,13 @@ namespace EeSilent {
       // Shift factor 5 moves the level by 10.
       switch (mKey) {
         case Keys.Shift :
-        dLvl *= oOther.MultiShift;
+        dLvl *= (double)oOther.MultiShift;
         break;
         case Keys.Control :
-        dLvl *= oOther.MultiCtrl;
+        dLvl *= (double)oOther.MultiCtrl;
         break;
         case Keys.Alt :
-        dLvl *= oOther.MultiAlt;
+        dLvl *= (double)oOther.MultiAlt;
         break;
       } //switch(MKey) 閉じ
       // The key is marked handled so that it does not also reach the focused control.

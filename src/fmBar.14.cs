@@ -8,7 +8,7 @@ using System.Diagnostics;
 using System.Threading;
 using System.Text;
 using System.Timers;
-using static Params;
+using static EeSilent.Params;
 using Library;
 using static Library.NativeMethods;
 using static Library.MsgBoxA;
@@ -807,7 +807,7 @@ namespace EeSilent
                 var bPreMute = bMuteNow;
                 var ePreState = eState;
 
-                _ = SilentProc(eSilent, out float fPosLevel, fPreLevel, bPreMute);
+                SilentProc(eSilent, out float fPosLevel, fPreLevel, bPreMute);
 
                 SilentProcPost(eSilent, fPosLevel, fPreLevel, bPreMute, ePreState, sInfo);
             }

@@ -109,8 +109,8 @@ namespace EeSilent
             // fading applies to that mute direction; otherwise they run separately below.
             if (deAfterLevel != null && bAfterMute != null && Params.VolSetgs.Fade.AtAuto)
             {
-                if ((Params.VolSetgs.Fade.MuteAuto & (bAfterMute.Value ? Params.VolSetgs.eV2M.UnmuteToMute :
-                    Params.VolSetgs.eV2M.MuteToUnmute)) != Params.VolSetgs.eV2M.NoFade)
+                if ((Params.VolSetgs.Fade.MuteAuto & (bAfterMute.Value ? EnumMB.On :
+                    EnumMB.Off)) != EMuteFade.None)
                 {
                     oSetVM.Mute = bAfterMute.Value;
                     // Levels are percents; 50.0 becomes a scalar of 0.50.

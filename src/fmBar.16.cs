@@ -455,7 +455,7 @@ namespace EeSilent
         }
 
         /// <summary>設定画面の該当項目を表示し、アニメーション カーソルを移動する</summary>
-        internal static void PrefControl(Control oControl, double dRatio,
+        internal static void PrefControl(Control oControl, double dRatio = 0.3,
                                          bool bMouse = true)
         {
             Control oParent = oControl.Parent;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 using System.Media;
-using static EeSilent.Library.Util;
+using static Library.Util;
 using static EeSilent.EeSilent;
 using static EeSilent.Params;
 
@@ -600,7 +600,7 @@ namespace EeSilent
 					Log(dt, EnumFlag.Other, "重複起動", sInfo);
 					WriteStatus(dt, EnumFlag.None, "既に起動しています。", true, false);
 
-					Params.EnumCmd eCommand = EnumCmd.ShowShortA;	//	Shorthand
+					EnumCmd eCommand = EnumCmd.ShowShortA;	//	Shorthand
 					if ((!oFmBar.Visible) &&
 						oVolView.bStatusBarEach && (oFmBarEach != null) && oFmBarEach.Visible)
 					{

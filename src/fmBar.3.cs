@@ -723,13 +723,13 @@ namespace EeSilent
         }
         internal static bool bAtAction(Params.TimeAct oAct)
         {
-            return (oAct.ActLevel != EnumSilentLevel.Nop ||
-                oAct.ActMute != EnumSilentLevel.Nop ||
+            return (oAct.ActLevel != EnumActLevel.Nop ||
+                oAct.ActMute != EnumActMute.Nop ||
                 oAct.ActLimit ||
                 oAct.PowerScheme != null ||
-                oAct.ActBright != EnumSilentLevel.Nop ||
-                oAct.ActCpuMin != EnumSilentLevel.Nop ||
-                oAct.ActCpuMax != EnumSilentLevel.Nop ||
+                oAct.ActBright != EnumActLevel.Nop ||
+                oAct.ActCpuMin != EnumActLevel.Nop ||
+                oAct.ActCpuMax != EnumActLevel.Nop ||
                 oAct.ActCoolingPolicy != 0);
         }
         private static void InformAtSchedule(

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using ProgressODoom;
 using CoreAudioApi;
-using Params;
+using static EeSilent.Params;
 using Library;
 
 namespace EeSilent
@@ -178,9 +178,9 @@ namespace EeSilent
 		{
 			double dRes = 0;	// 0<すぐ底になる音量バーでは、0表示
 			if(bMax)
-				dRes = oOther.VolLimit;
+				dRes = (double)oOther.VolLimit;
 			else if(fmBar.bBar_dB)
-				dRes = oVolView.DecibelMin;
+				dRes = (double)oVolView.DecibelMin;
 			string sFmt = oOther.NumNatural ? "0" : "";
 			// A format set in VolLimitFmt takes priority over the NumNatural choice.
 			if(oVolNum.VolLimitFmt != "")
@@ -199,7 +199,7 @@ namespace EeSilent
 		/// it to the history. Unless bForce is set, a flag not enabled in FlagStatus suppresses the
 		/// whole message.
 		/// </summary>
-		internal static void WriteStatus(DateTime dtDate, EnumFlag eFlagStatus, string sStatus, bool bSpace, bool bForce = false)
+		internal static void WriteStatus(DateTime dtDate, EnumFlag eFlagStatus, string sStatus, bool bSpace = true, bool bForce = false)
 		{
 			EnumStatus eFlag = oVolView.eStatus;
 			bool bEach = oFmBarEach != null && oVolView.bStatusBarEach;
@@ -627,7 +627,7 @@ namespace EeSilent
 				dMin = oVolumeRange.MindB;
 				dMax = oOther.VolLimit_dB;
 				if(! bFixBase)
-					dMin = oVolView.DecibelMin;	//最小バーと同様
+					dMin = (double)oVolView.DecibelMin;	//最小バーと同様
 			} else {
 				dMax = oOther.VolLimitScalar;
 				if(bFixBase) {

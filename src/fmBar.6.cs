@@ -8,22 +8,6 @@ namespace EeSilent
 {
     internal partial class fmBar : Form
     {
-        internal static fmBarEach oFmBarEach;
-        internal static EnumState eState;
-
-        private static int iColorPrev;
-        private static Params.VolSetgs.VolBar oVolBar;
-        private static Params.VolSetgs.VolNum oVolNum;
-        private static Params.VolSetgs.VolView oVolView;
-        internal Label lbLevel;
-        internal Label lbVolLimit;
-        internal Label lbCursor;
-        private Label lbLevelBar;
-        internal Label lbStatus;
-        internal ProgressODoom.PlainBackgroundPainter plainBackgroundPainter;
-        internal ProgressODoom.PlainProgressPainter plainProgressPainter;
-        internal Label lbVolMin;
-        internal static EnumBar eControl { get; set; } = EnumBar.Sound;
         /// <summary>
         /// Recomputes every bar, number and label colour from the view settings using the state
         /// index as the slot into the per-state colour arrays, which must therefore hold an entry

@@ -671,7 +671,7 @@ namespace EeSilent {
             bBV = (oOther.VolLimit != decLimit);
             bool[] baDisable = new bool[daValue.Length];
 
-            double dMin = oVolView.DecibelMin + 1;
+            double dMin = (double)oVolView.DecibelMin + 1;
 
             // Presets below the minimum decibel value plus one get false in this array, and the
             // rest get true. The array is passed to the limit menu.

@@ -636,7 +636,7 @@ namespace EeSilent
             AddMenuItem(oItem, "音量とバランスの履歴を消す", "C", null, bBalance, false, true);
         }
 
-        private static string sBackString(int iIndex, bool bDate, bool bRequest)
+        private static string sBackString(int iIndex, bool bDate = true, bool bRequest = false)
         {
             if(iIndex >= Params.VolSetgs.oVolHist.loVolHist.Count)
                 return "";

@@ -8,45 +8,6 @@ namespace EeSilent
 {
     internal partial class fmBar : Form
     {
-        //******************************************************************
-        // 定数
-
-        /// <summary>-80 dB</summary>
-        internal const double cdDecibelMin = -80;
-
-        /// <summary>その他 ▶ メニュー ▶ ドラッグ移動の量の下限の値 (%)</summary>
-        internal const double cdDragMoveMin = 10;
-
-        /// <summary>メニューの プリセット の Item に使用するマジック文字列</summary>
-        internal const string csAuto = "自動";
-
-        //******************************************************************
-        // フィールド
-
-        static Params.VolSetgs.VolBar oVolBar;
-        static Params.VolSetgs.VolView oVolView;
-        static Params.VolSetgs.VolMeter oVolMeter;
-        static Params.VolSetgs.VolTime oVolTime;
-        static Params.VolSetgs.Other oOther;
-        internal static string sVolFmt;
-        internal static string sDecibel;
-
-        /// <summary>今、🔈🔅バーが dB (デシベル) か</summary>
-        internal static bool bBar_dB;
-
-        //******************************************************************
-        // フォーム
-
-        internal static fmBar oFmBar;
-        internal static fmPreference oFmPref;
-        internal static fmMeter oFmMeter;
-        internal static fmBarEach oFmBarEach;
-
-        /// <summary>下へ納めきれずに区切った メニュー</summary>
-        static Dictionary<string, ToolStripMenuItem> dcPrefMenu;
-
-        /// <summary>[ toolTip ] 設定メニューの DropDownOpening で設定する</summary>
-        internal Label lbStatus;
 
         //******************************************************************
         // メソッド
@@ -62,7 +23,7 @@ namespace EeSilent
         /// <param name="sShortcut">ショートカットキー</param>
         /// <param name="bPreference">末尾に「設定」を付けない</param>
         private static void AddPreferenceMenu(bool bExtend, ToolStripMenuItem oMenu, string sName
-            , Form oForm, string sShortcut = "", bool bPreference = false)
+            , Form oForm = null, string sShortcut = "", bool bPreference = false)
         {
             // Forwards to the full overload with no context menu, so the new item is always added
             // under oMenu.

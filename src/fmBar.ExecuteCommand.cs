@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 using System.Timers;
 using System.Windows.Forms;
 using CoreAudioApi;
-using EeSilent.Library;
+using Library;
 
 namespace EeSilent
 {

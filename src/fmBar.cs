@@ -486,14 +486,14 @@ namespace EeSilent
 			if (bVolAuto) { return; }
 			if (!bReadyAuto()) { return; }
 
-			if (bCurrent) { SetCurrentAuto(sInfo, bUpdateTimeObj: true); }
+			if (bCurrent) { SetCurrentAuto(sInfo, bStartMsg: true); }
 
 			StartAuto();
 			_bVolAuto = true;
 			UpdateAutoButton(_bVolAuto);
 			oFmBar.UpdateViewStateChanged(false);
 
-			fmMeter.UpdateMeterAck(bVoice: true, EnumAck.State);
+			fmMeter.UpdateMeterAck(bUpdate: true, EnumAck.State);
 		}
 
 		internal static void AutoOff()
@@ -505,7 +505,7 @@ namespace EeSilent
 			UpdateAutoButton(_bVolAuto);
 			oFmBar.UpdateViewStateChanged(false);
 
-			fmMeter.UpdateMeterAck(bVoice: true, EnumAck.State);
+			fmMeter.UpdateMeterAck(bUpdate: true, EnumAck.State);
 		}
 
 		internal static void StartAuto(bool bNotImedInform = false)
@@ -522,7 +522,7 @@ namespace EeSilent
 			double dSpanMin = (double)oVolTime.DispNextTime;
 			// No immediate notice while silenced, when the caller suppresses it, or when notices
 			// are off.
-			if (!bNotImedInform && eState != EnumState.Silent && eState != EnumState.SilentA && oVolTime.InformNext != EnumFlag.None)
+			if (!bNotImedInform && eState != EnumState.Silent && eState != EnumState.SilentA && oVolTime.InformNext != CheckState.Unchecked)
 			{
 				bool bInforming = false;
 				TimeSpan tsImmInformActTime = tsTimerSpan;
@@ -569,7 +569,7 @@ namespace EeSilent
 			oFmBar.tmVolAuto.Interval = iInterval;
 			oFmBar.tmVolAuto.Start();
 
-			if (oVolTime.InformNext != EnumFlag.None)
+			if (oVolTime.InformNext != CheckState.Unchecked)
 			{
 				FetchAtNext(out TimeSpan tsInform, out TimeAct oInform, dtBefNow.AddMinutes(dSpanMin).TimeOfDay);
 				oFmBar.tsInformActTime = tsInform;
@@ -706,7 +706,7 @@ namespace EeSilent
 			}
 			if (bAck)
 			{
-				fmMeter.UpdateMeterAck(bVoice: false, EnumAck.State);
+				fmMeter.UpdateMeterAck(bUpdate: false, EnumAck.State);
 			}
 		}// end private static void SwitchAuto(string sInfo, bool bCurrent, bool bAck)
 

@@ -447,9 +447,9 @@ namespace EeSilent {
                 // The volume limit is used as the top of the bar's scale. In decibel mode the
                 // scale runs from the configured dB minimum to the limit. Otherwise the scale is 0
                 // to limit/100; for example, a limit of 80 maps to 0.8.
-                double iLimit = oOther.VolLimit;
+                double iLimit = (double)oOther.VolLimit;
                 if (bDb) {
-                    dMin = oVolView.DecibelMin;
+                    dMin = (double)oVolView.DecibelMin;
                     dMax = iLimit;
                 } else {
                     dMax = iLimit * 0.01;
@@ -1518,6 +1518,17 @@ namespace EeSilent {
             if (oVolView.CloseInactive) {
                 ShowHideBarEach(false);
             }
+        }
+
+        // 数値ラベルのクリックは同じ行の見出しのクリックと同じ（対象の切替）
+        private void lbLevel_Click(object sender, EventArgs e) {
+            if (bIgnore) {
+                return;
+            }
+            object oTitle = sender == lbBright ? lbTitleBright
+                : sender == lbCpu ? lbTitleCpu
+                : sender == lbLevel ? lbMaster : sender;
+            oLbObject_Click(oTitle, e);
         }
 
         private void oLbObject_Click(object sender, EventArgs e) {

@@ -407,7 +407,7 @@ namespace EeSilent
         }
 
         // 電源スキーム関連
-        private static bool bSetPowerActiveScheme(Guid oScheme, bool bKeepBright)
+        private static bool bSetPowerActiveScheme(Guid oScheme, bool bKeepBright = false)
         {
             // Brightness is written into the target scheme before activation so switching schemes
             // keeps the current brightness.
@@ -550,7 +550,7 @@ namespace EeSilent
             if (fNowL != oV.Master)
             {   // マイクのバランス等を調整
                 if (oV.Decibel)
-                    fZero = oV.Master - oVolNum.DecibelNormal;
+                    fZero = oV.Master - (float)oVolNum.DecibelNormal;
                 else
                     fZero = fToDecibel(oV.Master);
             }
@@ -602,7 +602,7 @@ namespace EeSilent
             pbeBar.ProgressPainter.GlossPainter = oVolBar.GlossFg ? gradientGlossPainter : null;
             pbeBar.BackgroundPainter.GlossPainter = oVolBar.GlossBg ? gradientGlossPainter : null;
         }
-        internal static void LogError(string sStatus, string sInfo)
+        internal static void LogError(string sStatus, string sInfo = "")
         {
             Log(DateTime.Now, EnumFlag.Program, sStatus, sInfo);
             if (EeSilent.bDevelopEnv)
@@ -648,7 +648,7 @@ namespace EeSilent
             DateTime dtDate = DateTime.Now;
             if (sStatus == null)
                 sStatus = "対象音量デバイス " + sAudioDeviceName(oDevice);
-            _ = WriteStatus(dtDate, EnumFlag.Other, sStatus, false);
+            WriteStatus(dtDate, EnumFlag.Other, sStatus, false);
             Log(dtDate, EnumFlag.Other, sStatus, oDevice.ID);
         }
         private static void AudioDefaultDevice(CoreAudioApi.EDataFlow eFlow)
@@ -858,7 +858,7 @@ namespace EeSilent
                 bDelta = false;
                 // Minimum level: the bar's decibel minimum when configured, else the device's
                 // minimum.
-                float fMin = oOther.DecibelBarMin ? (oVolView.DecibelMin + oVolNum.DecibelNormal)
+                float fMin = oOther.DecibelBarMin ? (float)(oVolView.DecibelMin + oVolNum.DecibelNormal)
                                               : oVolumeRange.MindB;
                 for (int i = 0; i < iChansCount; i++)
                 {

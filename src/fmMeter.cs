@@ -1539,7 +1539,7 @@ namespace EeSilent {
                     fLevel = fmBar.fCurrentLevel(-3, null, false, true);
                     string sVol = fmBar.sVolumeLevel((float)fLevel, bDecibel, -3, true);
 
-                    double dVolLimit = oOther.VolLimit;     //audio endpoint 上限
+                    double dVolLimit = (double)oOther.VolLimit;     //audio endpoint 上限
                     double m_dVolMaxDecibel = 100;          //audio endpoint 本来の上限
                     if (bDecibel) {
                         m_dVolMaxDecibel = 0;
@@ -1705,7 +1705,7 @@ namespace EeSilent {
                     dMin = fmBar.oVolumeRange.MindB;
                     // Vistaだと極端に低い値までしか入らないパターンによって fmBar.oVolumeRange.MindB では正しい判定が出来なくなりそう。（Windows 10 では問題なかった）
                     if (oOther.DecibelBarMin) {
-                        dMin = oVolView.DecibelMin;
+                        dMin = (double)oVolView.DecibelMin;
                     }
                     dMaxLimit = oOther.VolLimit_dB;
                 }

@@ -371,20 +371,20 @@ namespace EeSilent
 			// Each checkbox is checked when its flag bit is set in FlagStatus.
 			foreach (KeyValuePair<CheckBox, EnumFlag> kvp in dcFlagStatus) kvp.Key.Checked = (oVolView.FlagStatus & kvp.Value) != 0;
 			cxStsClear.Checked = oVolView.StsClear;	// ステータス解除
-			SetNumericUpDown(nudStsTime, oVolView.StatusTime, oVolView.StsClear);	// ステータス時間
+			SetNumericUpDown(nudStsTime, (decimal)oVolView.StatusTime, oVolView.StsClear);	// ステータス時間
 			nudStsViewSize.Maximum = 50;
 			SetNumericUpDown(nudStsViewSize, oVolView.StsViewSize, true);	// ステータス画面表示倍率
 
 			cmbBarObject.SelectedIndex = (int)oVolBar.BarObject;	// バー値の意味
 			// The time setting matters only when the bar has a meaning other than None.
 			bCheck = oVolBar.BarObject != EnumBarObject.None;
-			SetNumericUpDown(nudBarObject, oVolBar.BarObjectTime, bCheck);	// 意味の時間
+			SetNumericUpDown(nudBarObject, (decimal)oVolBar.BarObjectTime, bCheck);	// 意味の時間
 
 			cxMaster.Checked = oVolBar.Master;	// マスタ音量
-			SetNumericUpDown(nudMaster, oVolBar.MasterTime, oVolBar.Master);	//マスタ音量
+			SetNumericUpDown(nudMaster, (decimal)oVolBar.MasterTime, oVolBar.Master);	//マスタ音量
 
-			SetNumericUpDown(nudBarHideDelay, oVolBar.HideDelay, true);	// バーの開閉速度->フォームのディレイ
-			SetNumericUpDown(nudBarHideSpeed, oVolBar.HideSpeed, true);	// フォームの開閉時間
+			SetNumericUpDown(nudBarHideDelay, (decimal)oVolBar.HideDelay, true);	// バーの開閉速度->フォームのディレイ
+			SetNumericUpDown(nudBarHideSpeed, (decimal)oVolBar.HideSpeed, true);	// フォームの開閉時間
 
 			cxBarMouse.Checked = oVolBar.BarMouse;	// その他＆カーソル
 			cxShortNormal.Checked = oVolBar.ShortNormal;
@@ -504,7 +504,7 @@ namespace EeSilent
 			SetNumericUpDown(nudMeterSpaceForm, oVolMeter.SpaceForm, true);	// メーターの余白
 			SetNumericUpDown(nudMeterSpaceBar, oVolMeter.SpaceBar, true);
 			cmbMeterPeakNum.SelectedIndex = (int)oVolMeter.PeakNumber;
-			SetNumericUpDown(nudMeterPeakHold, oVolMeter.PeakHoldTime, !oVolMeter.PeakHold);	// ピークホールド秒
+			SetNumericUpDown(nudMeterPeakHold, (decimal)oVolMeter.PeakHoldTime, !oVolMeter.PeakHold);	// ピークホールド秒
 			cxMeterPeakHold.Checked = oVolMeter.PeakHold;
 			cmbMeterPeakDate.SelectedIndex = (int)oVolMeter.PeakDate;
 			cxMeterSmooth.Checked = oVolMeter.Smooth;	//# ピークなめらか減衰
@@ -536,7 +536,7 @@ namespace EeSilent
 			bCheck = oVolMeter.ShowAck.Ack != EnumShowAck.NotShow;
 			cxMeterMouse.Checked = oVolMeter.ShowAck.MouseEnter;
 			cxMeterMouse.Enabled = bCheck;
-			SetNumericUpDown(nudMeterAckDur, oVolMeter.ShowAck.Duration, bCheck);
+			SetNumericUpDown(nudMeterAckDur, (decimal)oVolMeter.ShowAck.Duration, bCheck);
 
 			// The mono and stereo group needs the option both checked and enabled. A single bar
 			// disables it.
@@ -544,9 +544,9 @@ namespace EeSilent
 			pnBottom6.Visible = grMeterMono.Visible;	// A0モノ、ステレオ表示
 			SetNumericUpDown(nudMeterMono, oVolMeter.MonoParameter.Monaural, true);
 			SetNumericUpDown(nudMeterStereo, oVolMeter.MonoParameter.Stereo, true);
-			SetNumericUpDown(nudMeterDiff, oVolMeter.MonoParameter.Different, true);
-			SetNumericUpDown(nudMeterSilent, oVolMeter.MonoParameter.Silent, true);
-			SetNumericUpDown(nudMeterSwitch, oVolMeter.MonoParameter.Switch, true);
+			SetNumericUpDown(nudMeterDiff, (decimal)oVolMeter.MonoParameter.Different, true);
+			SetNumericUpDown(nudMeterSilent, (decimal)oVolMeter.MonoParameter.Silent, true);
+			SetNumericUpDown(nudMeterSwitch, (decimal)oVolMeter.MonoParameter.Switch, true);
 
 			//endregion
 

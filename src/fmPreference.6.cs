@@ -192,7 +192,7 @@ namespace EeSilent {
 			int index = cmbStartAuto.SelectedIndex;
 			if (bIgnore || index < 0) return;	// 非選択時
 			oVolTime.Start = (Params.VolSetgs.VolTime.EnumStart)index;
-			cxStartAutoC.Enabled = oVolTime.Start != Params.VolSetgs.VolTime.EnumStart.Idle;
+			cxStartAutoC.Enabled = oVolTime.Start != Params.VolSetgs.VolTime.EnumStart.NotStart;
 		}
 
 		// 音量メータの開始状態の項目が選択された

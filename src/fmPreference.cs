@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Library;
-using Library.Util;
+using static Library.Util;
 using static Library.NativeMethods;
 using static EeSilent.Params.VolSetgs;
 

@@ -1,13 +1,13 @@
 using System.Runtime.InteropServices;
 using System;
 
-namespace ExitWin
+namespace Library
 {
   /// <summary>
   /// Wraps ExitWindowsEx; for shutdown, reboot or power-off it first enables the shutdown privilege
   /// on this process's token.
   /// </summary>
-  class ExitWin
+  public static class ExitWin
   {
     internal const int SE_PRIVILEGE_ENABLED = 0x00000002;
     internal const int TOKEN_QUERY = 0x00000008;
@@ -48,7 +48,7 @@ namespace ExitWin
     [DllImport("user32.dll", ExactSpelling = true, SetLastError = true)]
     internal static extern bool ExitWindowsEx(int flg, int rea);
 
-    internal static bool DoExitWindowsEx(int iControl)
+    public static bool DoExitWindowsEx(int iControl)
     {
       // Log-off alone needs no privilege, so the token is only adjusted when one of these three
       // bits is set.

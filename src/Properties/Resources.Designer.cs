@@ -200,6 +200,16 @@ namespace EeSilent.Properties {
         /// <summary>
         ///   (Icon) に類似した型 System.Drawing.Icon のローカライズされたリソースを検索します。
         /// </summary>
+        internal static System.Drawing.Icon PriroVan {
+            get {
+                object obj = ResourceManager.GetObject("PriroVan", resourceCulture);
+                return ((System.Drawing.Icon)(obj));
+            }
+        }
+        
+        /// <summary>
+        ///   (Icon) に類似した型 System.Drawing.Icon のローカライズされたリソースを検索します。
+        /// </summary>
         internal static System.Drawing.Icon Red {
             get {
                 object obj = ResourceManager.GetObject("Red", resourceCulture);

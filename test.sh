@@ -1,0 +1,8 @@
+#!/bin/bash
+# Builds everything (the win32 stand-in, Library, the stubs, the program) and runs the tests under Mono and Xvfb.
+set -e
+here="$(cd "$(dirname "$0")" && pwd)"
+bash "$here/stubs/win32/build.sh"
+out="$here/stubs/win32/out"
+export LD_LIBRARY_PATH="$out${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}" MONO_IOMAP=all EESILENT_PRELOAD="$out/libkernel32.so"
+xvfb-run -a dotnet test "$here/tests/EeSilent.Tests/EeSilent.Tests.csproj" "$@"
