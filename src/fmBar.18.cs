@@ -67,7 +67,7 @@ namespace EeSilent {
         }
         #endregion
         /// <summary>ラップトップのバッテリー状態 </summary>
-        internal static System.Windows.Forms.PowerStatus oSysPowerSts = SystemInformation.PowerStatus;
+        internal static System.Windows.Forms.PowerStatus oSysPowerSts = Util.PowerStatus;
 
         /// <summary> 変更前 AudioDevice Volume Setting </summary>
         private static List<MyVol> loVolSet = new List<MyVol>();

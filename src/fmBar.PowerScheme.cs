@@ -62,9 +62,9 @@ namespace EeSilent
                 }
                 dtAcDc = DateTime.MinValue;
                 // Any line status other than 0 counts as AC here, including Unknown.
-                bAc = ((int)SystemInformation.PowerStatus.PowerLineStatus != 0);
+                bAc = ((int)Util.PowerStatus.PowerLineStatus != 0);
                 // BatteryLifePercent is a fraction from 0 to 1, so 0.42 is stored as 42.
-                if (bBattery) { fBattRemain = SystemInformation.PowerStatus.BatteryLifePercent * 100F; }
+                if (bBattery) { fBattRemain = Util.PowerStatus.BatteryLifePercent * 100F; }
                 // 以下電源設定関係 第2段階 それなりの頻度
                 iBright = Util.iScreenBrightness(ref oScheme, bAc);
                 if (iBright < 0) {

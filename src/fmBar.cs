@@ -257,7 +257,7 @@ namespace EeSilent
 			#region 電源設定 通知設定
 			// Machines without a battery skip the battery-remaining notification and the AC/DC and
 			// remaining-charge displays.
-			bBattery = (SystemInformation.PowerStatus.BatteryChargeStatus == BatteryChargeStatus.NoSystemBattery) ? false : true;
+			bBattery = (Util.PowerStatus.BatteryChargeStatus == BatteryChargeStatus.NoSystemBattery) ? false : true;
 			new PowerSetting();
 			oSchemeSetd = oPowerSetting.oScheme;
 			bPowerAcDc = (bBattery & oVolView.PowerAcDc);

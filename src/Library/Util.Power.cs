@@ -154,6 +154,26 @@ namespace Library
     }
     #endregion
 
+    /// <summary>
+    /// SystemInformation.PowerStatus。Mono の X11 版 WinForms には無い（例外になる）ので、その時は
+    /// GetSystemPowerStatus の値から作る（その時点の値）
+    /// </summary>
+    public static System.Windows.Forms.PowerStatus PowerStatus
+    {
+      get
+      {
+        try { return System.Windows.Forms.SystemInformation.PowerStatus; }
+        catch (Exception ex) when (ex is NotImplementedException || ex is ArgumentNullException)
+        {
+          NativeMethods.GetSystemPowerStatus(out var sps);
+          return (System.Windows.Forms.PowerStatus)Activator.CreateInstance(typeof(System.Windows.Forms.PowerStatus),
+            System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null,
+            new object[] { (System.Windows.Forms.BatteryChargeStatus)sps.BatteryFlag, sps.BatteryFullLifeTime,
+              sps.BatteryLifePercent / 100f, sps.BatteryLifeTime, (System.Windows.Forms.PowerLineStatus)sps.ACLineStatus }, null);
+        }
+      }
+    }
+
     #region 下請け
     // 明るさ・CPU 速さは 0～100 %
     static int iPowerPercent(int value)
