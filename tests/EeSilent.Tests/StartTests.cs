@@ -1,0 +1,30 @@
+using System;
+using System.IO;
+using Xunit;
+
+namespace EeSilent.Tests
+{
+    [Collection("Running")]
+    public class StartTests
+    {
+        [Fact]
+        public void MainBuildsTheBarAndTheMeterAndRuns()
+        {
+            Assert.True(fmBar.oFmBar.Visible);
+            Assert.True(RunningProgram.Wait(() => fmBar.oFmMeter != null && fmBar.oFmMeter.Visible));
+            Assert.NotNull(fmReciever.oFmReciever);
+            Assert.Equal(Params.saCommand.Length, Enum.GetNames(typeof(EnumCmd)).Length);
+        }
+    }
+
+    public class CommandLineTests
+    {
+        [Fact]
+        public void CmdSetsTheVolumeAndExitWritesTheIni()
+        {
+            string sDir = Path.Combine(Path.GetTempPath(), "eesilent-cmd-" + Guid.NewGuid().ToString("N"));
+            Assert.True(0 == Exe.Run(sDir, out string sErr, "-cmd:音量30,終了"), sErr);
+            Assert.Contains(",CommandLine,False,0.3000,", Exe.Ini(sDir));
+        }
+    }
+}
