@@ -91,8 +91,8 @@ namespace EeSilent
     internal enum EnumActMute { NoAct, Mute, Unmute, Nop = NoAct }
     internal enum EnumActCoolingPolicy { NoAct, Passive, Active, Nop = NoAct }
 
-    // cmbBarStart: 0 hidden, 1-4 one bar, 5 each-bar window, 6-9 each-bar window and bar 1-4 (Bar - 5), 10 revert.
-    internal enum EnumBarState { Hide, Sound, Bright, CpuMin, CpuMax, Each, ShowMini, Revert = 10, No = Hide }
+    // cmbBarStart: 0 hidden, 1-4 one bar, 5-9 each-bar window and no bar / bar 1-4 (Bar - 5, as the ini writes it), 10 revert.
+    internal enum EnumBarState { Hide, Sound, Bright, CpuMin, CpuMax, Each, ShowMini = Each, Revert = 10, No = Hide }
 
     // Bit values: fmMeter.RevertLocAndSize has LeftTop|RightBottom etc. as distinct case labels.
     internal enum EnumClose { None = 0, LeftTop = 1, RightTop = 2, LeftBottom = 4, RightBottom = 8, Size = 16, LocAndSize = LeftTop | Size, No = None }

@@ -627,7 +627,7 @@ namespace EeSilent
             break;
 
           case "+kbar":
-            VolSetgs.StartState.BarEach = true;
+            VolSetgs.StartState.BarEach = false;
             break;
 
           case "-hidebar":

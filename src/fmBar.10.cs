@@ -1475,8 +1475,8 @@ namespace EeSilent
                 }
             }
 
-            // WheelPolar off reverses the direction of the wheel.
-            if (!oOther.WheelPolar)
+            // WheelPolar (ホイールの方向反転) reverses the direction of the wheel.
+            if (oOther.WheelPolar)
             {
                 return -d;
             }

@@ -164,11 +164,10 @@ namespace EeSilent {
           sClicked = sClicked.Substring(0,
             sClicked.Length - sMenuSpaceSc.Length);
         }
-        // Combo items are stored with one leading space, so the same space is added before
-        // comparing.
-        string sCmp = " " + sClicked;
+        // The menu shows each combo item without its leading spaces (ASCII or full-width,
+        // one or two: Util.AddMenuComboBox trims them), so the item is trimmed the same way.
         for (int i = 0; i < cm.Items.Count; i++) {
-          if (sCmp == ((string)cm.Items[i])) {
+          if (sClicked == ((string)cm.Items[i]).TrimStart()) {
             cm.SelectedIndex = i;
             break;
           }

@@ -768,6 +768,7 @@ namespace EeSilent
                     {
                         try
                         {
+                            PowerForm_SystemPowerModeChanged(sender, e);
                             if (e.Mode == PowerModes.Resume)
                             {   // よくも悪くも消音復帰は App 起動後のみ
                                 onSuspendResume(false);

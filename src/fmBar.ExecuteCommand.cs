@@ -689,6 +689,8 @@ namespace EeSilent
                     EnumCmd.MinMaster or EnumCmd.MaxMaster or
                     EnumCmd.UpBright or EnumCmd.UpShiftBright or EnumCmd.UpCtrlBright or EnumCmd.UpAltBright or
                     EnumCmd.DownBright or EnumCmd.DownShiftBright or EnumCmd.DownCtrlBright or EnumCmd.DownAltBright or
+                    EnumCmd.UpCpuMin or EnumCmd.UpShiftCpuCpuMin or EnumCmd.UpCtrlCpuMin or EnumCmd.UpAltCpuCpuMin or
+                    EnumCmd.DownCpuMin or EnumCmd.DownShiftCpuMin or EnumCmd.DownCtrlCpuMin or EnumCmd.DownAltCpuMin or
                     EnumCmd.UpCpuMax or EnumCmd.UpShiftCpuCpuMax or EnumCmd.UpCtrlCpuMax or EnumCmd.UpAltCpuCpuMax or
                     EnumCmd.DownCpuMax or EnumCmd.DownShiftCpuMax or EnumCmd.DownCtrlCpuMax or EnumCmd.DownAltCpuMax:
                     {
@@ -2320,7 +2322,7 @@ namespace EeSilent
                         {
                             // The flag arguments are force false and disableWakeEvent false, so
                             // wake events stay enabled.
-                            Application.SetSuspendState(eCmd == EnumCmd.Standby ? PowerState.Suspend : PowerState.Hibernate, false, false);
+                            Util.SetSuspendState(eCmd == EnumCmd.Standby ? PowerState.Suspend : PowerState.Hibernate, false, false);
                         }
 
                         break;

@@ -529,9 +529,8 @@ namespace EeSilent
 				TimeSpan tsTmp = tsImmInformActTime;
 
 				// Walks forward through schedule entries that fall within DispNextTime minutes of
-				// now, keeping the last such entry in tsTmp. The loop ends only when FetchAtNext
-				// returns an entry at least that far ahead; a schedule whose every entry lies
-				// within the window would never leave it.
+				// now, keeping the last such entry in tsTmp. The loop ends when FetchAtNext
+				// returns an entry at least that far ahead, or comes back to the first one.
 				while (true)
 				{
 					double dDiff = (tsImmInformActTime - DateTime.Now.TimeOfDay).TotalMinutes;
@@ -546,6 +545,7 @@ namespace EeSilent
 					bInforming = true;
 					tsTmp = tsImmInformActTime;
 					FetchAtNext(out tsImmInformActTime, out _, tsTmp);
+					if (tsImmInformActTime == tsTimerSpan) { break; }
 
 					dtBefNow = DateTime.Now;
 				}

@@ -1999,7 +1999,7 @@ namespace EeSilent {
                     break;
                 case EnumNoSound.Sleep:
                 case EnumNoSound.Hibernate:
-                    Application.SetSuspendState(oItem.Act == EnumNoSound.Sleep ? PowerState.Suspend : PowerState.Hibernate, oItem.Force == CheckState.Checked, false);
+                    Library.Util.SetSuspendState(oItem.Act == EnumNoSound.Sleep ? PowerState.Suspend : PowerState.Hibernate, oItem.Force == CheckState.Checked, false);
                     break;
                 case EnumNoSound.Logoff:
                 case EnumNoSound.Shutdown:

@@ -174,6 +174,17 @@ namespace Library
       }
     }
 
+    /// <summary>
+    /// Application.SetSuspendState。Mono の WinForms は何もせず false を返すので、Mono では
+    /// powrprof の SetSuspendState を直接呼ぶ
+    /// </summary>
+    public static bool SetSuspendState(System.Windows.Forms.PowerState state, bool force, bool disableWakeEvent)
+    {
+      if (Type.GetType("Mono.Runtime") == null)
+        return System.Windows.Forms.Application.SetSuspendState(state, force, disableWakeEvent);
+      return NativeMethods.SetSuspendState(state == System.Windows.Forms.PowerState.Hibernate, force, disableWakeEvent);
+    }
+
     #region 下請け
     // 明るさ・CPU 速さは 0～100 %
     static int iPowerPercent(int value)

@@ -85,10 +85,12 @@ short GetAsyncKeyState(int vk) { (void)vk; return OK(0); }
 BOOL GetCursorPos(POINT *p) { if (p) p->x = p->y = 0; return OK(1); }
 HANDLE MonitorFromPoint(POINT pt, DWORD flags) { (void)pt; (void)flags; return OK((HANDLE)(intptr_t)0x10001); }
 HANDLE MonitorFromWindow(HANDLE h, DWORD flags) { (void)h; (void)flags; return OK((HANDLE)(intptr_t)0x10001); }
+static BOOL saverRunning;   /* set by SPI_SETSCREENSAVERRUNNING, as a starting saver does */
 BOOL SystemParametersInfo(unsigned action, unsigned param, void *pv, unsigned winini)
 {
-  (void)param; (void)winini;
-  if (action == 0x72 && pv) *(BOOL *)pv = 0;   /* SPI_GETSCREENSAVERRUNNING: not running */
+  (void)winini;
+  if (action == 0x61) { if (pv) *(BOOL *)pv = saverRunning; saverRunning = param != 0; }   /* SPI_SETSCREENSAVERRUNNING */
+  if (action == 0x72 && pv) *(BOOL *)pv = saverRunning;   /* SPI_GETSCREENSAVERRUNNING */
   return OK(1);
 }
 

@@ -10,7 +10,8 @@ namespace EeSilent.Tests
         [Fact]
         public void MainBuildsTheBarAndTheMeterAndRuns()
         {
-            Assert.True(fmBar.oFmBar.Visible);
+            // The default start state (Revert, ExitShow = Each) is the 総合調節 window without the bar.
+            Assert.True(Params.VolSetgs.StartState.Bar == EnumBarState.Hide && Params.VolSetgs.StartState.BarEach && fmBarEach.oFmBarEach != null);
             Assert.True(RunningProgram.Wait(() => fmBar.oFmMeter != null && fmBar.oFmMeter.Visible));
             Assert.NotNull(fmReciever.oFmReciever);
             Assert.Equal(Params.saCommand.Length, Enum.GetNames(typeof(EnumCmd)).Length);
