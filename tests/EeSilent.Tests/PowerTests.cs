@@ -259,8 +259,8 @@ namespace EeSilent.Tests
             bool b = false;
             NativeMethods.SystemParametersInfo(0x61, 1, ref b, 0);    // SPI_SETSCREENSAVERRUNNING: the saver starts
             try {
-                Assert.True(RunningProgram.Wait(() => RunningProgram.Volume.Mute, 10));
-                Assert.Equal(EnumState.Silent, fmBar.eState);
+                // The device is muted before the program sets its state, on the UI thread: wait for both.
+                Assert.True(RunningProgram.Wait(() => RunningProgram.Volume.Mute && fmBar.eState == EnumState.Silent, 10));
             }
             finally {
                 NativeMethods.SystemParametersInfo(0x61, 0, ref b, 0);
