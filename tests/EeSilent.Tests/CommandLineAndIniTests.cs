@@ -199,13 +199,13 @@ namespace EeSilent.Tests
         }
 
         /// <summary>The pid of a program started with -ini:ja.ini -wait and the settings folder sDir, or 0.</summary>
-        static int NextCopy(string sDir)
+        static int NextCopy(string sDir, string sIni = "-ini:ja.ini")
         {
             foreach (string sProc in Directory.GetDirectories("/proc")) {
                 if (!int.TryParse(Path.GetFileName(sProc), out int iPid)) continue;
                 try {
                     var saCmd = File.ReadAllText(Path.Combine(sProc, "cmdline")).Split('\0');
-                    if (!saCmd.Contains("-ini:ja.ini") || !saCmd.Contains("-wait")) continue;
+                    if (!saCmd.Contains(sIni) || !saCmd.Contains("-wait")) continue;
                     if (File.ReadAllText(Path.Combine(sProc, "environ")).Split('\0').Contains("XDG_CONFIG_HOME=" + sDir)) return iPid;
                 }
                 catch (IOException) { }
@@ -242,6 +242,29 @@ namespace EeSilent.Tests
             RunningProgram.Send(fmBar.oFmBar, 0x0010 /* WM_CLOSE */, IntPtr.Zero, IntPtr.Zero);
             Assert.False(RunningProgram.Ui(() => fmBar.oFmBar.IsDisposed || fmBar.oFmBar.Visible));
             RunningProgram.Ui(() => fmBar.ShowHideBar(true));
+        }
+
+        // ---- A6 customize
+
+        [Fact]
+        public void CustomizeEditsTheIniWithTheSystemEditorAndRestartsWithWait()
+        {
+            string sDir = NewDir();
+            Directory.CreateDirectory(sDir);
+            var psi = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EeSilent.exe") + "\" -cmd:カスタマイズ") { UseShellExecute = false };
+            psi.EnvironmentVariables["XDG_CONFIG_HOME"] = sDir;
+            psi.EnvironmentVariables["EDITOR"] = "sed -i -e s/^VolView00=False,/VolView00=True,/";   // the user's edit
+            using (var p = Process.Start(psi)) {
+                // The user clicks OK in the confirmation (an X window of its own under Mono).
+                using (var x = Process.Start("xdotool", "search --sync --onlyvisible --name ^OK$ mousemove --window %1 5 5 click 1"))
+                    Assert.True(x.WaitForExit(60000));
+                Assert.True(p.WaitForExit(120000));
+                Assert.Equal(0, p.ExitCode);
+            }
+            Assert.StartsWith("VolView00=True,", Line(File.ReadAllText(IniPath(sDir)), "VolView00"));
+            int iPid = 0;
+            Assert.True(RunningProgram.Wait(() => (iPid = NextCopy(sDir, "-ini:EeSilent.ini")) != 0, 30));
+            Process.GetProcessById(iPid).Kill();
         }
 
         // ---- H1 ini file
