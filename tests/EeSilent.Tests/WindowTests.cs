@@ -1,4 +1,7 @@
+using System;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -42,18 +45,53 @@ namespace EeSilent.Tests
             Assert.True(RunningProgram.Wait(() => fmBarEach.oFmBarEach != null && RunningProgram.Ui(() => fmBarEach.oFmBarEach.Visible)));
             // master + each channel, plus the brightness and CPU bars
             Assert.Equal(RunningProgram.Volume.Channels.Count, fmBarEach.loChannel.Count(c => c.oBar.Visible && (int)c.oBar.Tag >= 0));
+            // a click near the right end of channel 1's bar raises that channel alone
+            var V = RunningProgram.Volume;
+            V.Channels[0].VolumeLevelScalar = V.Channels[1].VolumeLevelScalar = 0.5f;
+            var oBar = fmBarEach.loChannel.First(c => (int)c.oBar.Tag == 1).oBar;
+            RunningProgram.Ui(() => typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(oBar, new object[] { new MouseEventArgs(MouseButtons.Left, 1, oBar.Width - 2, oBar.Height / 2, 0) }));
+            Assert.True(RunningProgram.Wait(() => V.Channels[1].VolumeLevelScalar > 0.5f));
+            Assert.Equal(0.5f, V.Channels[0].VolumeLevelScalar);
             RunningProgram.Command(EnumCmd.HideBarEach);
             Assert.False(RunningProgram.Ui(() => fmBarEach.oFmBarEach.Visible));
         }
 
+        static int Peak(int iBar) => RunningProgram.Ui(() => (iBar == 0 ? fmBar.oFmMeter.dpsBar0 : fmBar.oFmMeter.dpsBar1).Value);
+
         [Fact]
-        public void F3_MeterShowsThePeakAndResetClearsIt()
+        public void F3_PeakHoldKeepsTheHighestPeakUntilAReset()
         {
+            bool bMonoAuto = Params.oSetgs.oVolMeter.MonoStereo;
             RunningProgram.Volume.Mute = false;
-            RunningProgram.Volume.MasterVolumeLevelScalar = 0.5f;
+            RunningProgram.Volume.MasterVolumeLevelScalar = 0.8f;
             RunningProgram.Command(EnumCmd.ShowMeter);
-            Assert.True(RunningProgram.Wait(() => RunningProgram.Ui(() => fmBar.oFmMeter.dpsBar0.Value > 0)));
+            RunningProgram.Command(EnumCmd.Stereo);     // no automatic mono switch, which resets the peaks
+            RunningProgram.Command(EnumCmd.PeakHoldOn);
             RunningProgram.Command(EnumCmd.ResetPeak);
+            Thread.Sleep(500);  // the reset is taken at the next tick of the meter
+            int iHeld = Peak(0);
+            Assert.True(iHeld > 0 && iHeld == RunningProgram.Ui(() => fmBar.oFmMeter.dpsBar0.MasterValue));
+            RunningProgram.Volume.MasterVolumeLevelScalar = 0.3f;
+            Assert.True(RunningProgram.Wait(() => RunningProgram.Ui(() => fmBar.oFmMeter.dpsBar0.MasterValue) < iHeld));
+            Thread.Sleep(500);
+            Assert.Equal((iHeld, iHeld), (Peak(0), Peak(1)));
+            RunningProgram.Command(EnumCmd.ResetPeak);
+            Assert.True(RunningProgram.Wait(() => Peak(0) < iHeld && Peak(1) < iHeld));
+            RunningProgram.Command(EnumCmd.PeakHoldOff);
+            if (bMonoAuto) RunningProgram.Command(EnumCmd.MonauralAutoOn);
+        }
+
+        [Fact]
+        public void F3_MonauralShowsOneBarAndStereoTwo()
+        {
+            bool bMonoAuto = Params.oSetgs.oVolMeter.MonoStereo;
+            RunningProgram.Command(EnumCmd.ShowMeter);
+            RunningProgram.Command(EnumCmd.Monaural);
+            Assert.False(RunningProgram.Ui(() => fmBar.oFmMeter.dpsBar1.Visible));
+            RunningProgram.Command(EnumCmd.Stereo);
+            Assert.True(RunningProgram.Ui(() => fmBar.oFmMeter.dpsBar1.Visible));
+            if (bMonoAuto) RunningProgram.Command(EnumCmd.MonauralAutoOn);
         }
 
         [Fact]
@@ -63,9 +101,83 @@ namespace EeSilent.Tests
             Assert.True(RunningProgram.Ui(() => fmLog.oFmLog.Visible));
             RunningProgram.Command(EnumCmd.KUp);
             Assert.True(RunningProgram.Wait(() => RunningProgram.Ui(() => fmLog.oFmLog.dgvLog.Rows.Cast<DataGridViewRow>()
-                .Any(r => (r.Cells[2].Value as string ?? "").StartsWith("音量")))));
+                .Any(r => (r.Cells[2].Value as string ?? "").Contains("音量")))));
             RunningProgram.Command(EnumCmd.HideLog);
         }
+
+        static T Field<T>(object o, string sName) =>
+            (T)(o as Type ?? o.GetType()).GetField(sName, BindingFlags.Static | BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o is Type ? null : o);
+
+        /// <summary>Opens the log window's menu as a right click does and clicks the item.</summary>
+        static void LogMenu(string sItem)
+        {
+            var m = Field<ContextMenuStrip>(fmLog.oFmLog, "ctMenu");
+            RunningProgram.Ui(() => typeof(ToolStripDropDown).GetMethod("OnOpening", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(m, new object[] { new System.ComponentModel.CancelEventArgs() }));
+            var it = m.Items.OfType<ToolStripMenuItem>().First(i => i.Text.StartsWith(sItem));
+            RunningProgram.Ui(() => fmLog.oFmLog.BeginInvoke(new Action(() => typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(m, new object[] { new ToolStripItemClickedEventArgs(it) }))));
+        }
+
+        static DataGridViewRow[] VolumeRows() => RunningProgram.Ui(() => fmLog.oFmLog.dgvLog.Rows.Cast<DataGridViewRow>()
+            .Where(o => (o.Cells[2].Value as string ?? "").Contains("音量")).ToArray());
+
+        /// <summary>Changes the volume with the log window open and selects the row that it logs; returns its text.</summary>
+        static string SelectNewVolumeRow()
+        {
+            RunningProgram.Command(EnumCmd.ShowLog);
+            int n = VolumeRows().Length;
+            RunningProgram.Command(EnumCmd.KUp);
+            Assert.True(RunningProgram.Wait(() => VolumeRows().Length > n));
+            return RunningProgram.Ui(() => {
+                fmLog.oFmLog.dgvLog.ClearSelection();
+                var r = VolumeRows().Last();
+                r.Selected = true;
+                return (string)r.Cells[2].Value + "\t" + r.Cells[3].Value;
+            });
+        }
+
+        [Fact]
+        public void F4_LogMenuSavesTheSelectedRowToTheChosenFile()
+        {
+            string sRow = SelectNewVolumeRow();
+            string sFile = System.IO.Path.Combine(RunningProgram.sConfig, "saved.log");
+            LogMenu("選択行をファイルに保存");
+            Form f = null;
+            Assert.True(RunningProgram.Wait(() => {
+                try { f = Application.OpenForms.Cast<Form>().FirstOrDefault(o => o.Visible && o.Text == "保存先を指定してください。"); } catch (InvalidOperationException) { }
+                return f != null;
+            }));
+            // The user types the file's path and clicks Open.
+            RunningProgram.Ui(() => {
+                All(f).OfType<ComboBox>().Last(c => c.Text.EndsWith(".log")).Text = sFile;
+                All(f).OfType<Button>().First(o => o.Text == "Open").PerformClick();
+            });
+            Assert.True(RunningProgram.Wait(() => System.IO.File.Exists(sFile)));
+            Assert.Contains(sRow, System.IO.File.ReadAllLines(sFile).Single(s => s != ""));
+        }
+
+        [Fact]
+        public void F4_LogMenuCopiesTheSelectedRowAndDeletesAllRows()
+        {
+            string sRow = SelectNewVolumeRow();
+            LogMenu("選択行をコピー");
+            Assert.True(RunningProgram.Wait(() => RunningProgram.Ui(() => Clipboard.GetText()).Contains(sRow)));
+            LogMenu("全行削除");
+            Assert.True(RunningProgram.Wait(() => RunningProgram.Ui(() => fmLog.oFmLog.dgvLog.Rows.Count) == 0));
+        }
+
+        [Fact]
+        public void F4_LogFileGetsEachRowAsATabSeparatedLine()
+        {
+            System.IO.Directory.CreateDirectory(EeSilent.sAppData);     // made by the first ini write
+            var cx = Field<CheckBox>(fmLog.oFmLog, "cxToFile");
+            RunningProgram.Ui(() => cx.Checked = true);
+            string sRow = SelectNewVolumeRow();
+            RunningProgram.Ui(() => cx.Checked = false);                // closes the file
+            Assert.Contains("\t" + sRow + "\t", System.IO.File.ReadAllText(System.IO.Path.Combine(EeSilent.sAppData, EeSilent.sMyName + ".log")));
+        }
+        static System.Collections.Generic.IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(o => new[] { o }.Concat(All(o)));
 
         [Fact]
         public void F5_StatusHistoryShowsAndCopies()
