@@ -60,7 +60,7 @@ namespace EeSilent.Tests
         static int Peak(int iBar) => RunningProgram.Ui(() => (iBar == 0 ? fmBar.oFmMeter.dpsBar0 : fmBar.oFmMeter.dpsBar1).Value);
 
         [Fact]
-        public void F3_PeakHoldKeepsTheHighestPeakUntilAReset()
+        public void F3_PeakHoldKeepsTheHighestPeakUntilTheMenuResetsIt()
         {
             bool bMonoAuto = Params.oSetgs.oVolMeter.MonoStereo;
             RunningProgram.Volume.Mute = false;
@@ -76,14 +76,18 @@ namespace EeSilent.Tests
             Assert.True(RunningProgram.Wait(() => RunningProgram.Ui(() => fmBar.oFmMeter.dpsBar0.MasterValue) < iHeld));
             Thread.Sleep(500);
             Assert.Equal((iHeld, iHeld), (Peak(0), Peak(1)));
-            RunningProgram.Command(EnumCmd.ResetPeak);
+            // ピークをリセットする in the menu of a meter bar
+            var m = fmBar.oFmBar.ctMenuStripFm;
+            var oBar = fmBar.oFmMeter.dpsBar0;
+            RunningProgram.Send(oBar, 0x007B /* WM_CONTEXTMENU, a right click */, oBar.Handle, (IntPtr)(-1));
+            Click(m, m.Items.OfType<ToolStripMenuItem>().First(i => i.Text.StartsWith("ピークをリセットする")));
             Assert.True(RunningProgram.Wait(() => Peak(0) < iHeld && Peak(1) < iHeld));
             RunningProgram.Command(EnumCmd.PeakHoldOff);
             if (bMonoAuto) RunningProgram.Command(EnumCmd.MonauralAutoOn);
         }
 
         [Fact]
-        public void F3_MonauralShowsOneBarAndStereoTwo()
+        public void F3_MonauralShowsOneBarAndStereoTwoAndTheScaleSwitchesTheUnit()
         {
             bool bMonoAuto = Params.oSetgs.oVolMeter.MonoStereo;
             RunningProgram.Command(EnumCmd.ShowMeter);
@@ -92,6 +96,12 @@ namespace EeSilent.Tests
             RunningProgram.Command(EnumCmd.Stereo);
             Assert.True(RunningProgram.Ui(() => fmBar.oFmMeter.dpsBar1.Visible));
             if (bMonoAuto) RunningProgram.Command(EnumCmd.MonauralAutoOn);
+            // the peak number follows the scale: "… dB" in decibels, a bare number in linear
+            var lb = fmMeter.oLbPeak[0];
+            RunningProgram.Command(EnumCmd.MeterLinear);
+            Assert.True(RunningProgram.Wait(() => RunningProgram.Ui(() => lb.Text) != "" && !RunningProgram.Ui(() => lb.Text).Contains("dB")));
+            RunningProgram.Command(EnumCmd.MeterDecibel);
+            Assert.True(RunningProgram.Wait(() => RunningProgram.Ui(() => lb.Text).Contains("dB")));
         }
 
         [Fact]
@@ -114,10 +124,14 @@ namespace EeSilent.Tests
             var m = Field<ContextMenuStrip>(fmLog.oFmLog, "ctMenu");
             RunningProgram.Ui(() => typeof(ToolStripDropDown).GetMethod("OnOpening", BindingFlags.Instance | BindingFlags.NonPublic)
                 .Invoke(m, new object[] { new System.ComponentModel.CancelEventArgs() }));
-            var it = m.Items.OfType<ToolStripMenuItem>().First(i => i.Text.StartsWith(sItem));
-            RunningProgram.Ui(() => fmLog.oFmLog.BeginInvoke(new Action(() => typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(m, new object[] { new ToolStripItemClickedEventArgs(it) }))));
+            Click(m, m.Items.OfType<ToolStripMenuItem>().First(i => i.Text.StartsWith(sItem)));
         }
+
+        /// <summary>Closes the open menu and clicks its item, as the user does (the item's dialog may stay open after this).</summary>
+        internal static void Click(ContextMenuStrip m, ToolStripItem it) => RunningProgram.Ui(() => fmBar.oFmBar.BeginInvoke(new Action(() => {
+            m.Close();
+            typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m, new object[] { new ToolStripItemClickedEventArgs(it) });
+        })));
 
         static DataGridViewRow[] VolumeRows() => RunningProgram.Ui(() => fmLog.oFmLog.dgvLog.Rows.Cast<DataGridViewRow>()
             .Where(o => (o.Cells[2].Value as string ?? "").Contains("音量")).ToArray());
