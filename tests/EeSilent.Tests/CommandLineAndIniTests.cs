@@ -21,7 +21,7 @@ namespace EeSilent.Tests
         static string IniPath(string sDir, string sName = "EeSilent.ini") => Path.Combine(sDir, "EeSilent", sName);
         static string Line(string sIni, string sKey) => sIni.Split('\n').Select(s => s.TrimEnd('\r')).First(s => s.StartsWith(sKey + "="));
 
-        static string[] LogRows() => RunningProgram.Ui(() =>
+        internal static string[] LogRows() => RunningProgram.Ui(() =>
             ((DataTable)typeof(fmLog).GetField("oDataTable", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null))
             .Rows.Cast<DataRow>().Select(r => r[1] + "\t" + r[2] + "\t" + r[3]).ToArray());
 
