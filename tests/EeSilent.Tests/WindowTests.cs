@@ -39,6 +39,30 @@ namespace EeSilent.Tests
         }
 
         [Fact]
+        public void F1_DraggingTheBarMovesItButNotOutOfTheWorkingArea()
+        {
+            RunningProgram.Command(EnumCmd.ShowSound);
+            var o = Params.oSetgs.oOther;
+            bool bKeep = o.KeepInArea, bWob = o.KeepInAreaWob;
+            o.KeepInArea = true; o.KeepInAreaWob = false;
+            var lb = fmBar.oFmBar.lbLevel;
+            void Drag(int dx) => RunningProgram.Ui(() => {
+                var mi = typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic);
+                mi.Invoke(lb, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
+                typeof(Control).GetMethod("OnMouseMove", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(lb, new object[] { new MouseEventArgs(MouseButtons.Left, 0, 5 + dx, 5, 0) });
+            });
+            try {
+                RunningProgram.Ui(() => fmBar.oFmBar.Location = new System.Drawing.Point(100, 100));
+                Drag(30);
+                Assert.Equal(130, RunningProgram.Ui(() => fmBar.oFmBar.Left));
+                Drag(100000);
+                Assert.Equal(RunningProgram.Ui(() => Screen.FromControl(fmBar.oFmBar).WorkingArea.Right - fmBar.oFmBar.Width), RunningProgram.Ui(() => fmBar.oFmBar.Left));
+            }
+            finally { o.KeepInArea = bKeep; o.KeepInAreaWob = bWob; }
+        }
+
+        [Fact]
         public void F2_BarEachWithChannelsHasOneBarPerChannelAndSetsAChannel()
         {
             RunningProgram.Command(EnumCmd.ShowBarEachChOn);
@@ -194,7 +218,7 @@ namespace EeSilent.Tests
         static System.Collections.Generic.IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(o => new[] { o }.Concat(All(o)));
 
         [Fact]
-        public void F5_StatusHistoryShowsAndCopies()
+        public void F5_StatusHistoryShowsAndCopiesAndTheKeyListsShow()
         {
             RunningProgram.Ui(() => fmBar.WriteStatus(System.DateTime.Now, EnumFlag.Other, "テスト状態"));
             RunningProgram.Command(EnumCmd.ShowStatusLog);
@@ -202,6 +226,13 @@ namespace EeSilent.Tests
             RunningProgram.Command(EnumCmd.ShowStatusLog);
             RunningProgram.Command(EnumCmd.CopyStatus);
             Assert.StartsWith("コピー日時：", RunningProgram.Ui(() => Clipboard.GetText()));
+            // the key lists: the hot keys, then the command keys
+            RunningProgram.Command(EnumCmd.ListHotKey);
+            Assert.True(RunningProgram.Ui(() => fmBar.oTooltipA.Visible && (string)fmBar.oTooltipA.Tag == fmBar.csTitleListHotKey));
+            RunningProgram.Command(EnumCmd.ListCmdKey);
+            Assert.True(RunningProgram.Ui(() => fmBar.oTooltipA.Visible && (string)fmBar.oTooltipA.Tag == fmBar.csTitleListCmdKey));
+            Assert.Contains("M", fmCmdHotKey.sCmdKeyList);
+            RunningProgram.Ui(() => fmBar.oTooltipA.Hide());
         }
     }
 }
