@@ -131,12 +131,7 @@ namespace EeSilent.Tests
         {
             RunningProgram.Ui(() => fmBar.oFmBar.BeginInvoke(aClick));
             foreach (var a in aAnswer) {
-                Form f = null;
-                Assert.True(RunningProgram.Wait(() => {
-                    try { f = Application.OpenForms.Cast<Form>().FirstOrDefault(o => o.Visible && (o is fmInputText || o.GetType().Name == "MessageBoxForm")); }
-                    catch (InvalidOperationException) { }
-                    return f != null;
-                }), "no dialog");
+                var f = RunningProgram.OpenForm(o => o is fmInputText || o.GetType().Name == "MessageBoxForm");
                 RunningProgram.Ui(() => a(f));
                 Assert.True(RunningProgram.Wait(() => RunningProgram.Ui(() => !f.Visible)));
             }

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -82,6 +83,17 @@ namespace EeSilent.Tests
                 Thread.Sleep(50);
             }
             return bDone();
+        }
+
+        /// <summary>Waits for a visible window of the program (a dialog) that matches.</summary>
+        internal static Form OpenForm(Func<Form, bool> bMatch)
+        {
+            Form f = null;
+            Xunit.Assert.True(Wait(() => {
+                try { f = Application.OpenForms.Cast<Form>().FirstOrDefault(o => o.Visible && bMatch(o)); } catch (InvalidOperationException) { }
+                return f != null;
+            }), "no such window");
+            return f;
         }
 
         /// <summary>The command, as a hot key or command key runs it.</summary>

@@ -28,7 +28,7 @@ namespace EeSilent.Tests
         }
 
         [Fact]
-        public void F1_RevertBarLTPutsTheBarBackAtTheSavedCorner()
+        public void F1_RevertPutsTheBarBackAtTheSavedCornerAndSize()
         {
             RunningProgram.Command(EnumCmd.ShowSound);
             var p0 = RunningProgram.Ui(() => fmBar.oFmBar.Location);
@@ -36,6 +36,10 @@ namespace EeSilent.Tests
             RunningProgram.Ui(() => fmBar.oFmBar.Location = new System.Drawing.Point(p0.X + 40, p0.Y + 30));
             RunningProgram.Command(EnumCmd.RevertBarLT);
             Assert.Equal(p0, RunningProgram.Ui(() => fmBar.oFmBar.Location));
+            var s0 = RunningProgram.Ui(() => fmBar.oFmBar.Size);
+            RunningProgram.Ui(() => fmBar.oFmBar.Size = new System.Drawing.Size(s0.Width + 60, s0.Height));
+            RunningProgram.Command(EnumCmd.RevertBarSize);
+            Assert.Equal(s0, RunningProgram.Ui(() => fmBar.oFmBar.Size));
         }
 
         [Fact]
@@ -181,15 +185,11 @@ namespace EeSilent.Tests
             string sRow = SelectNewVolumeRow();
             string sFile = System.IO.Path.Combine(RunningProgram.sConfig, "saved.log");
             LogMenu("選択行をファイルに保存");
-            Form f = null;
-            Assert.True(RunningProgram.Wait(() => {
-                try { f = Application.OpenForms.Cast<Form>().FirstOrDefault(o => o.Visible && o.Text == "保存先を指定してください。"); } catch (InvalidOperationException) { }
-                return f != null;
-            }));
+            var f = RunningProgram.OpenForm(o => o.Text == "保存先を指定してください。");
             // The user types the file's path and clicks Open.
             RunningProgram.Ui(() => {
-                All(f).OfType<ComboBox>().Last(c => c.Text.EndsWith(".log")).Text = sFile;
-                All(f).OfType<Button>().First(o => o.Text == "Open").PerformClick();
+                PreferenceTests.AllControls(f).OfType<ComboBox>().Last(c => c.Text.EndsWith(".log")).Text = sFile;
+                PreferenceTests.AllControls(f).OfType<Button>().First(o => o.Text == "Open").PerformClick();
             });
             Assert.True(RunningProgram.Wait(() => System.IO.File.Exists(sFile)));
             Assert.Contains(sRow, System.IO.File.ReadAllLines(sFile).Single(s => s != ""));
@@ -215,7 +215,6 @@ namespace EeSilent.Tests
             RunningProgram.Ui(() => cx.Checked = false);                // closes the file
             Assert.Contains("\t" + sRow + "\t", System.IO.File.ReadAllText(System.IO.Path.Combine(EeSilent.sAppData, EeSilent.sMyName + ".log")));
         }
-        static System.Collections.Generic.IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(o => new[] { o }.Concat(All(o)));
 
         [Fact]
         public void F5_StatusHistoryShowsAndCopiesAndTheKeyListsShow()
