@@ -1,5 +1,4 @@
 using System;
-using System.Data;
 using System.Linq;
 using System.Reflection;
 using Xunit;
@@ -10,9 +9,7 @@ namespace EeSilent.Tests
     [Collection("Running")]
     public class AutomaticTests
     {
-        static string[] LogRows() => RunningProgram.Ui(() =>
-            ((DataTable)typeof(fmLog).GetField("oDataTable", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null))
-            .Rows.Cast<DataRow>().Select(r => r[2] + "\t" + r[3]).ToArray());
+        static string[] LogRows() => RunningProgram.LogRows(r => r[2] + "\t" + r[3]);
 
         [Fact]
         public void Preset1SetsFivePercentAndTheStatus()
@@ -184,8 +181,7 @@ namespace EeSilent.Tests
             }
         }
 
-        static void OnSuspendResume(bool bSuspend) => RunningProgram.Ui(() =>
-            typeof(fmBar).GetMethod("onSuspendResume", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(fmBar.oFmBar, new object[] { bSuspend }));
+        static void OnSuspendResume(bool bSuspend) => RunningProgram.Ui(() => RunningProgram.Call(fmBar.oFmBar, "onSuspendResume", bSuspend));
 
         [Fact]
         public void SuspendLowersTheLevelAndResumeMutes()

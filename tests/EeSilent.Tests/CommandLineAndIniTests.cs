@@ -1,5 +1,4 @@
 using System;
-using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -21,9 +20,7 @@ namespace EeSilent.Tests
         static string IniPath(string sDir, string sName = "EeSilent.ini") => Path.Combine(sDir, "EeSilent", sName);
         static string Line(string sIni, string sKey) => sIni.Split('\n').Select(s => s.TrimEnd('\r')).First(s => s.StartsWith(sKey + "="));
 
-        internal static string[] LogRows() => RunningProgram.Ui(() =>
-            ((DataTable)typeof(fmLog).GetField("oDataTable", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null))
-            .Rows.Cast<DataRow>().Select(r => r[1] + "\t" + r[2] + "\t" + r[3]).ToArray());
+        internal static string[] LogRows() => RunningProgram.LogRows(r => r[1] + "\t" + r[2] + "\t" + r[3]);
 
         /// <summary>EeSilent.PreReadArguments (Main's first look at the arguments): sError, bReset, bHelp, bWait.</summary>
         static (string sError, bool bReset, bool bHelp, bool bWait) PreRead(params string[] saArg)
@@ -37,19 +34,12 @@ namespace EeSilent.Tests
 
         /// <summary>Answers the next message box of the shared program with dr; returns its text.</summary>
         static Task<string> Answer(DialogResult dr) => Task.Run(() => {
-            var sw = Stopwatch.StartNew();
-            while (sw.Elapsed.TotalSeconds < 20) {
-                Form f = null;
-                try { f = Application.OpenForms.Cast<Form>().FirstOrDefault(o => o.GetType().Name == "MessageBoxForm" && o.Visible); } catch (InvalidOperationException) { }
-                if (f != null)
-                    return (string)f.Invoke(new Func<string>(() => {
-                        string s = (string)f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
-                        f.DialogResult = dr;
-                        return s;
-                    }));
-                Thread.Sleep(100);
-            }
-            return null;
+            var f = RunningProgram.OpenForm(o => o.GetType().Name == "MessageBoxForm", 20);
+            return (string)f.Invoke(new Func<string>(() => {
+                string s = RunningProgram.Field<string>(f, "msgbox_text");
+                f.DialogResult = dr;
+                return s;
+            }));
         });
 
         /// <summary>Reads sIni with Params.bReadIniFile in the shared program, then puts its ini state back.</summary>

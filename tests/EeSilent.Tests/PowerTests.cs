@@ -1,5 +1,4 @@
 using System;
-using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -17,9 +16,7 @@ namespace EeSilent.Tests
     {
         static readonly Guid gBalanced = NativeMethods.GUID_TYPICAL_POWER_SAVINGS, gHigh = NativeMethods.GUID_MIN_POWER_SAVINGS;
 
-        static string[] LogRows() => RunningProgram.Ui(() =>
-            ((DataTable)typeof(fmLog).GetField("oDataTable", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null))
-            .Rows.Cast<DataRow>().Select(r => r[2] + "\t" + r[3]).ToArray());
+        static string[] LogRows() => RunningProgram.LogRows(r => r[2] + "\t" + r[3]);
 
         static Guid Active()
         {
@@ -107,7 +104,7 @@ namespace EeSilent.Tests
 
         static ContextMenuStrip PowerMenu(bool bExtend = false) => RunningProgram.Ui(() => {
             var m = new ContextMenuStrip();
-            typeof(fmBar).GetMethod("AddPowerSchemeMenu", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { m, bExtend });
+            RunningProgram.Call(typeof(fmBar), "AddPowerSchemeMenu", m, bExtend);
             return m;
         });
         static ToolStripMenuItem Item(ToolStripItemCollection c, string sStart) =>
@@ -199,7 +196,7 @@ namespace EeSilent.Tests
             var gSave = Params.oSetgs.oVolBar.SchemeExit;
             Params.oSetgs.oVolBar.SchemeExit = gHigh;
             try {
-                RunningProgram.Ui(() => typeof(fmBar).GetMethod("RestorePowerScheme", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null));
+                RunningProgram.Ui(() => RunningProgram.Call(typeof(fmBar), "RestorePowerScheme"));
                 Assert.Equal(gHigh, Active());
                 Assert.Contains(LogRows(), s => s.StartsWith("終了時の電源プランに復元"));
             }
@@ -233,7 +230,7 @@ namespace EeSilent.Tests
                 RunningProgram.Send(fmBar.oFmBar, NativeMethods.WM_SETTINGCHANGE, IntPtr.Zero, IntPtr.Zero);
                 var asText = RunningProgram.Ui(() => {
                     var m = new ContextMenuStrip();
-                    typeof(fmBar).GetMethod("AddSaverMenu", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { m, false });
+                    RunningProgram.Call(typeof(fmBar), "AddSaverMenu", m, false);
                     return Item(m.Items, "スクリーン・セーバー等").DropDownItems.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
                 });
                 Assert.Equal("セーバー名: Bubbles.scr", asText[0]);

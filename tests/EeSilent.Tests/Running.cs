@@ -42,11 +42,11 @@ namespace EeSilent.Tests
         void Body()
         {
             try {
-                Call("InitVariables");
-                Call("InitParameters");
+                Call(typeof(EeSilent), "InitVariables");
+                Call(typeof(EeSilent), "InitParameters");
                 Params.sPathIni = Path.Combine(sConfig, "EeSilent.ini");
                 if (!Params.bReadIniFile(out string sError)) throw new Exception(sError);
-                if (Params.lsIniFile.Count == 0) Call("SetDefault");
+                if (Params.lsIniFile.Count == 0) Call(typeof(EeSilent), "SetDefault");
                 var oVolView = Params.oSetgs.oVolView;
                 Params.VolSetgs.StartState.Bar = oVolView.StartState == EnumBarState.Revert ? oVolView.ExitShow : oVolView.StartState;
                 if (Params.VolSetgs.StartState.Bar >= EnumBarState.ShowMini) {
@@ -67,8 +67,10 @@ namespace EeSilent.Tests
             finally { bEnded = true; }
         }
 
-        static void Call(string sName) =>
-            typeof(EeSilent).GetMethod(sName, BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+        /// <summary>Calls a private method of o (of the type o, for a static method); for an event's On… method, this raises
+        /// the event as WinForms does for the user's input. Call it on the UI thread.</summary>
+        internal static void Call(object o, string sName, params object[] oaArg) =>
+            (o as Type ?? o.GetType()).GetMethod(sName, BindingFlags.Static | BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o is Type ? null : o, oaArg);
 
         /// <summary>Runs an action on the program's UI thread and waits for it.</summary>
         internal static void Ui(Action a) => fmBar.oFmBar.Invoke(a);
@@ -86,15 +88,23 @@ namespace EeSilent.Tests
         }
 
         /// <summary>Waits for a visible window of the program (a dialog) that matches.</summary>
-        internal static Form OpenForm(Func<Form, bool> bMatch)
+        internal static Form OpenForm(Func<Form, bool> bMatch, double dSeconds = 10)
         {
             Form f = null;
             Xunit.Assert.True(Wait(() => {
                 try { f = Application.OpenForms.Cast<Form>().FirstOrDefault(o => o.Visible && bMatch(o)); } catch (InvalidOperationException) { }
                 return f != null;
-            }), "no such window");
+            }, dSeconds), "no such window");
             return f;
         }
+
+        /// <summary>A private field of o (of the type o, for a static field).</summary>
+        internal static T Field<T>(object o, string sName) =>
+            (T)(o as Type ?? o.GetType()).GetField(sName, BindingFlags.Static | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(o is Type ? null : o);
+
+        /// <summary>The log window's rows (fmLog's table), each as fRow writes it.</summary>
+        internal static string[] LogRows(Func<System.Data.DataRow, string> fRow) =>
+            Ui(() => Field<System.Data.DataTable>(typeof(fmLog), "oDataTable").Rows.Cast<System.Data.DataRow>().Select(fRow).ToArray());
 
         /// <summary>The command, as a hot key or command key runs it.</summary>
         internal static bool Command(EnumCmd eCmd) => Ui(() => fmBar.bExecuteCommand(eCmd, "test", false, EnumRequest.Direct));

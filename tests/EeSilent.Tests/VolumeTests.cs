@@ -1,7 +1,5 @@
 using System;
-using System.Data;
 using System.Linq;
-using System.Reflection;
 using CoreAudioApi;
 using Xunit;
 
@@ -13,9 +11,7 @@ namespace EeSilent.Tests
     {
         static AudioEndpointVolume V => RunningProgram.Volume;
 
-        static string[] LogRows() => RunningProgram.Ui(() =>
-            ((DataTable)typeof(fmLog).GetField("oDataTable", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null))
-            .Rows.Cast<DataRow>().Select(r => (EnumFlag)r[1] + "\t" + r[2]).ToArray());
+        static string[] LogRows() => RunningProgram.LogRows(r => (EnumFlag)r[1] + "\t" + r[2]);
 
         static bool Near(float a, float b, float d = 0.002f) => Math.Abs(a - b) < d;
 
@@ -237,7 +233,7 @@ namespace EeSilent.Tests
             V.MasterVolumeLevelScalar = 0.4f;
             Assert.True(RunningProgram.Wait(() => LogRows().Contains("External\t音量 40.0")));
             Assert.Contains("40", RunningProgram.Ui(() =>
-                ((System.Windows.Forms.Label)typeof(fmBar).GetField("lbLevelBar", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(fmBar.oFmBar)).Text + fmBar.oFmBar.lbLevel.Text));
+                RunningProgram.Field<System.Windows.Forms.Label>(fmBar.oFmBar, "lbLevelBar").Text + fmBar.oFmBar.lbLevel.Text));
         }
     }
 }

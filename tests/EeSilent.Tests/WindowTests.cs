@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -51,10 +50,8 @@ namespace EeSilent.Tests
             o.KeepInArea = true; o.KeepInAreaWob = false;
             var lb = fmBar.oFmBar.lbLevel;
             void Drag(int dx) => RunningProgram.Ui(() => {
-                var mi = typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic);
-                mi.Invoke(lb, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) });
-                typeof(Control).GetMethod("OnMouseMove", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(lb, new object[] { new MouseEventArgs(MouseButtons.Left, 0, 5 + dx, 5, 0) });
+                RunningProgram.Call(lb, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                RunningProgram.Call(lb, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 5 + dx, 5, 0));
             });
             try {
                 RunningProgram.Ui(() => fmBar.oFmBar.Location = new System.Drawing.Point(100, 100));
@@ -77,8 +74,7 @@ namespace EeSilent.Tests
             var V = RunningProgram.Volume;
             V.Channels[0].VolumeLevelScalar = V.Channels[1].VolumeLevelScalar = 0.5f;
             var oBar = fmBarEach.loChannel.First(c => (int)c.oBar.Tag == 1).oBar;
-            RunningProgram.Ui(() => typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(oBar, new object[] { new MouseEventArgs(MouseButtons.Left, 1, oBar.Width - 2, oBar.Height / 2, 0) }));
+            RunningProgram.Ui(() => RunningProgram.Call(oBar, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, oBar.Width - 2, oBar.Height / 2, 0)));
             Assert.True(RunningProgram.Wait(() => V.Channels[1].VolumeLevelScalar > 0.5f));
             Assert.Equal(0.5f, V.Channels[0].VolumeLevelScalar);
             RunningProgram.Command(EnumCmd.HideBarEach);
@@ -143,22 +139,18 @@ namespace EeSilent.Tests
             RunningProgram.Command(EnumCmd.HideLog);
         }
 
-        static T Field<T>(object o, string sName) =>
-            (T)(o as Type ?? o.GetType()).GetField(sName, BindingFlags.Static | BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o is Type ? null : o);
-
         /// <summary>Opens the log window's menu as a right click does and clicks the item.</summary>
         static void LogMenu(string sItem)
         {
-            var m = Field<ContextMenuStrip>(fmLog.oFmLog, "ctMenu");
-            RunningProgram.Ui(() => typeof(ToolStripDropDown).GetMethod("OnOpening", BindingFlags.Instance | BindingFlags.NonPublic)
-                .Invoke(m, new object[] { new System.ComponentModel.CancelEventArgs() }));
+            var m = RunningProgram.Field<ContextMenuStrip>(fmLog.oFmLog, "ctMenu");
+            RunningProgram.Ui(() => RunningProgram.Call(m, "OnOpening", new System.ComponentModel.CancelEventArgs()));
             Click(m, m.Items.OfType<ToolStripMenuItem>().First(i => i.Text.StartsWith(sItem)));
         }
 
         /// <summary>Closes the open menu and clicks its item, as the user does (the item's dialog may stay open after this).</summary>
         internal static void Click(ContextMenuStrip m, ToolStripItem it) => RunningProgram.Ui(() => fmBar.oFmBar.BeginInvoke(new Action(() => {
             m.Close();
-            typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m, new object[] { new ToolStripItemClickedEventArgs(it) });
+            RunningProgram.Call(m, "OnItemClicked", new ToolStripItemClickedEventArgs(it));
         })));
 
         static DataGridViewRow[] VolumeRows() => RunningProgram.Ui(() => fmLog.oFmLog.dgvLog.Rows.Cast<DataGridViewRow>()
@@ -209,7 +201,7 @@ namespace EeSilent.Tests
         public void F4_LogFileGetsEachRowAsATabSeparatedLine()
         {
             System.IO.Directory.CreateDirectory(EeSilent.sAppData);     // made by the first ini write
-            var cx = Field<CheckBox>(fmLog.oFmLog, "cxToFile");
+            var cx = RunningProgram.Field<CheckBox>(fmLog.oFmLog, "cxToFile");
             RunningProgram.Ui(() => cx.Checked = true);
             string sRow = SelectNewVolumeRow();
             RunningProgram.Ui(() => cx.Checked = false);                // closes the file
