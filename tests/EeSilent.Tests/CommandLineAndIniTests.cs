@@ -175,21 +175,24 @@ namespace EeSilent.Tests
         public void RestartSavesTheIniAndStartsTheNextCopyWithTheSameIniAndWait()
         {
             string sDir = NewDir();
-            Directory.CreateDirectory(sDir);
-            var psi = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EeSilent.exe") + "\" -ini:ja -cmd:再起動") { UseShellExecute = false };
-            psi.EnvironmentVariables["XDG_CONFIG_HOME"] = sDir;
-            using (var p = Process.Start(psi)) {
+            using (var p = Process.Start(Exe.Info(sDir, "-ini:ja", "-cmd:再起動"))) {
                 Assert.True(p.WaitForExit(120000));
                 Assert.Equal(0, p.ExitCode);
             }
             Assert.True(File.Exists(IniPath(sDir, "ja.ini")));
+            EndNextCopy(sDir, "-ini:ja.ini");
+        }
+
+        /// <summary>Waits for the copy that a restart starts (sIni and -wait, the settings folder sDir), and ends it.</summary>
+        static void EndNextCopy(string sDir, string sIni)
+        {
             int iPid = 0;
-            Assert.True(RunningProgram.Wait(() => (iPid = NextCopy(sDir)) != 0, 30));
+            Assert.True(RunningProgram.Wait(() => (iPid = NextCopy(sDir, sIni)) != 0, 30));
             Process.GetProcessById(iPid).Kill();
         }
 
-        /// <summary>The pid of a program started with -ini:ja.ini -wait and the settings folder sDir, or 0.</summary>
-        static int NextCopy(string sDir, string sIni = "-ini:ja.ini")
+        /// <summary>The pid of a program started with sIni and -wait and the settings folder sDir, or 0.</summary>
+        static int NextCopy(string sDir, string sIni)
         {
             foreach (string sProc in Directory.GetDirectories("/proc")) {
                 if (!int.TryParse(Path.GetFileName(sProc), out int iPid)) continue;
@@ -240,9 +243,7 @@ namespace EeSilent.Tests
         public void CustomizeEditsTheIniWithTheSystemEditorAndRestartsWithWait()
         {
             string sDir = NewDir();
-            Directory.CreateDirectory(sDir);
-            var psi = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EeSilent.exe") + "\" -cmd:カスタマイズ") { UseShellExecute = false };
-            psi.EnvironmentVariables["XDG_CONFIG_HOME"] = sDir;
+            var psi = Exe.Info(sDir, "-cmd:カスタマイズ");
             psi.EnvironmentVariables["EDITOR"] = "sed -i -e s/^VolView00=False,/VolView00=True,/";   // the user's edit
             using (var p = Process.Start(psi)) {
                 // The user clicks OK in the confirmation (an X window of its own under Mono).
@@ -252,9 +253,7 @@ namespace EeSilent.Tests
                 Assert.Equal(0, p.ExitCode);
             }
             Assert.StartsWith("VolView00=True,", Line(File.ReadAllText(IniPath(sDir)), "VolView00"));
-            int iPid = 0;
-            Assert.True(RunningProgram.Wait(() => (iPid = NextCopy(sDir, "-ini:EeSilent.ini")) != 0, 30));
-            Process.GetProcessById(iPid).Kill();
+            EndNextCopy(sDir, "-ini:EeSilent.ini");
         }
 
         // ---- H1 ini file

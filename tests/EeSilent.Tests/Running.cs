@@ -133,13 +133,21 @@ namespace EeSilent.Tests
     /// <summary>Starts the exe as a user does, with its own settings folder; returns the exit code.</summary>
     static class Exe
     {
-        internal static int Run(string sConfig, out string sStdErr, params string[] saArg)
+        /// <summary>How the exe is started with the settings folder sConfig (made here) and the arguments.</summary>
+        internal static ProcessStartInfo Info(string sConfig, params string[] saArg)
         {
             Directory.CreateDirectory(sConfig);
             var psi = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EeSilent.exe") + "\" " + string.Join(" ", saArg)) {
-                UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true,
+                UseShellExecute = false,
             };
             psi.EnvironmentVariables["XDG_CONFIG_HOME"] = sConfig;
+            return psi;
+        }
+
+        internal static int Run(string sConfig, out string sStdErr, params string[] saArg)
+        {
+            var psi = Info(sConfig, saArg);
+            psi.RedirectStandardError = psi.RedirectStandardOutput = true;
             using (var p = Process.Start(psi)) {
                 sStdErr = p.StandardError.ReadToEnd();
                 p.StandardOutput.ReadToEnd();
