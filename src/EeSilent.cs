@@ -616,7 +616,7 @@ namespace EeSilent
                     case "-ini":
                         // An empty -ini value is ignored without error; only a file name without
                         // folder is accepted and ".ini" is added when missing.
-                        if (sPara.Length == 0) break;
+                        if (sPara.Length == 0) { sError = ""; break; }
                         if (sPara.IndexOf(Path.DirectorySeparatorChar) >= 0) {
                             sError = $"起動時のオプション \"-ini\" ではフォルダは指定はできません。";
                             break;

@@ -2530,7 +2530,7 @@ namespace EeSilent
         if ( !bCnvFromStr<double>( saValues[c++], ref mHi.LevelLowDB ) ) return false;
         if ( !bCnvFromStr<int>( saValues[c++], ref w ) ) return false;
         if ( !bCnvFromStr<int>( saValues[c++], ref h ) ) return false;
-        if ( w <= 0 || h <= 0 ) return false;
+        if ( w < 0 || h < 0 ) return false;
         oMeter.SizeDefault.Width = w;
         oMeter.SizeDefault.Height = h;
         if ( !bCnvFromStr<bool>( saValues[c++], ref oMeter.GlossBarFg ) ) return false;

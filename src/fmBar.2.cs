@@ -392,8 +392,13 @@ namespace EeSilent
 
 			// The scheme is activated even when some settings failed, so the ones that succeeded
 			// still take effect.
+			// oSchemeSetd is set before activation, so this change is not taken for an outside
+			// one; it is put back on failure.
+			Guid oSchemeSetdPre = oSchemeSetd;
+			oSchemeSetd = oGuid;
 			if (Library.NativeMethods.PowerSetActiveScheme(System.IntPtr.Zero, ref oGuid) != 0)
 			{
+				oSchemeSetd = oSchemeSetdPre;
 				LogError("Error in ActPower(): PowerSetActiveScheme()", sWin32Error());
 				oErrParam.Add("電源プラン適用");
 			}

@@ -1803,7 +1803,11 @@ namespace EeSilent
                             {
                                 // With the SetAllScheme keep-brightness option, the current
                                 // brightness is also applied to the new plan.
-                                bApply = bSetPowerActiveScheme(oScheme, oOther.KeepBright == EKeepBright.SetAllScheme);
+                                // oSchemeSetd is assigned before the call, so this change is not
+                                // taken for an outside one; on failure it is put back.
+                                Guid oSchemeSetdPre = oSchemeSetd;
+                                bApply = bSetPowerActiveScheme(oSchemeSetd = oScheme, oOther.KeepBright == EKeepBright.SetAllScheme);
+                                if (!bApply) oSchemeSetd = oSchemeSetdPre;
                                 snMsg = $"電源プラン {s2} 適用{(bApply ? "" : "失敗")}";
                             }
                         }
@@ -2368,6 +2372,17 @@ namespace EeSilent
                         }
 
                         oFmPref.ShowPrefHotKey();
+                        Log(dDateTime0, EnumFlag.Other, snMsg, sInfo);
+                        break;
+                    }
+                case EnumCmd.Run0 or EnumCmd.Run1 or EnumCmd.Run2 or EnumCmd.Run3 or
+                    EnumCmd.Run4 or EnumCmd.Run5 or EnumCmd.Run6 or EnumCmd.Run7:
+                    {
+                        Params.VolSetgs.CommandRun oRun = oOther.CmdRun[Ix - (int)EnumCmd.Run0];
+                        if (!bRunProgram(oRun.RunFile, oRun.RunPara, EnumSilent.None, "?", "?", "?", "?"))
+                        {
+                            snMsg += " 失敗";
+                        }
                         Log(dDateTime0, EnumFlag.Other, snMsg, sInfo);
                         break;
                     }

@@ -72,6 +72,7 @@ namespace EeSilent.Tests
             Assert.StartsWith("VolView00=False,Revert,Bright,", Line(sIni, "VolView00"));
             Assert.Equal("False", Line(sIni, "VolMeter00").Split(',')[4]);
             Assert.StartsWith("Log01=True,", Line(sIni, "Log01"));
+            Assert.True(0 == Exe.Run(sDir, out sErr, "-cmd:終了"), sErr);     // the ini it wrote is read back
         }
 
         [Fact]
@@ -150,6 +151,7 @@ namespace EeSilent.Tests
         [InlineData("-cmd:音量30,消音前に戻す,xyz", "")]
         [InlineData("-cmd:音量 30、音量増加２ｄＢ，終了", "")]
         [InlineData("-ini:a/b", "フォルダは指定はできません")]
+        [InlineData("-ini", "")]
         public void CommandsAndTheIniNameAreCheckedBeforeTheStart(string sArg, string sInError)
         {
             string sError = PreRead(sArg).sError;

@@ -191,6 +191,20 @@ namespace EeSilent.Tests
         }
 
         [Fact]
+        public void C5_OwnPlanCommandIsNotTurnedBack()
+        {
+            var eSave = Params.oSetgs.oVolBar.ExtSchemeChg;
+            fiSchemeSetd.SetValue(null, gBalanced);
+            Params.oSetgs.oVolBar.ExtSchemeChg = EExtSchemeChg.Back;
+            try {
+                Assert.True(RunningProgram.Command(EnumCmd.PowerHightPerf));
+                Seen();
+                Assert.Equal(gHigh, Active());
+            }
+            finally { Params.oSetgs.oVolBar.ExtSchemeChg = eSave; Assert.True(RunningProgram.Command(EnumCmd.PowerBalance)); Seen(); }
+        }
+
+        [Fact]
         public void C5_PlanOfTheLastExitIsRestoredAtStart()
         {
             var gSave = Params.oSetgs.oVolBar.SchemeExit;
