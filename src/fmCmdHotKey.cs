@@ -14,6 +14,8 @@ namespace EeSilent
     internal static bool bIgnore = true;
     // キー操作を無視する期限
     static  DateTime dtIgnoreSetKey = DateTime.MinValue;
+    // Mono の DataGridView は KeyDown を Handled にしても Enter で次の行へ移るので、押した時の行を覚える
+    int iEnterRow = -1;
     // コマンドをヘルプ表示に追加する順番
     static EnumCmd[] eaKeyHelpOrder = new EnumCmd[]
     {
@@ -903,6 +905,7 @@ namespace EeSilent
 
     private void dgvCmdKey_KeyDown(object sender, KeyEventArgs e)
     {
+      if (e.KeyData == Keys.Return) iEnterRow = dgvCmdKey.CurrentCell?.RowIndex ?? -1;
       switch (e.KeyCode)
       {
         case Keys.Return:
@@ -921,6 +924,9 @@ namespace EeSilent
       if (bIgnore) return;
       if (dgvCmdKey.SelectedRows.Count <= 0) return;
       int iSelect = dgvCmdKey.SelectedRows[0].Index;
+      if (e.KeyData == Keys.Return && iEnterRow >= 0 && iEnterRow != iSelect)
+        dgvCmdKey.CurrentCell = dgvCmdKey[dgvCmdKey.CurrentCell.ColumnIndex, iSelect = iEnterRow];
+      iEnterRow = -1;
 
       // KeyDown/UpEvent の Handled を true にしてもすぐ飛んでくるので、SuppressKeyPressで送らない
       e.SuppressKeyPress = true;
@@ -1072,6 +1078,9 @@ namespace EeSilent
 
       if (dgvHotKey.SelectedRows.Count <= 0) return;
       int iSelect = dgvHotKey.SelectedRows[0].Index;
+      if (e.KeyData == Keys.Return && iEnterRow >= 0 && iEnterRow != iSelect)
+        dgvHotKey.CurrentCell = dgvHotKey[dgvHotKey.CurrentCell.ColumnIndex, iSelect = iEnterRow];
+      iEnterRow = -1;
 
       // KeyDown/UpEvent の Handled を true にしてもすぐ飛んでくるので、SuppressKeyPressで送らない
       e.SuppressKeyPress = true;
@@ -1168,6 +1177,7 @@ namespace EeSilent
 
     private void dgvHotKey_KeyDown(object sender, KeyEventArgs e)
     {
+      if (e.KeyData == Keys.Return) iEnterRow = dgvHotKey.CurrentCell?.RowIndex ?? -1;
       switch (e.KeyCode)
       {
         case Keys.Return:

@@ -938,7 +938,7 @@ namespace EeSilent
             {
                 tp.OnMouseWheelA(e);
             }
-            ((HandledMouseEventArgs)e).Handled = true;
+            if (e is HandledMouseEventArgs he) he.Handled = true;   // Mono は MouseEventArgs のまま渡す
         }
         private void btAudioDevice_MouseWheel(object sender, MouseEventArgs e)
         {
