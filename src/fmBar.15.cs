@@ -418,8 +418,12 @@ namespace EeSilent
 
             RestartTimer();
         }
+        // Mono は fmBar_Shown の中でバーが表示されると Shown をもう一度起こすので、Windows と同じく一度だけ処理する
+        bool bShownDone;
         private void fmBar_Shown(object sender, EventArgs e)
         {
+            if (bShownDone) return;
+            bShownDone = true;
             EeSilent.SetUSERDATA(Handle, EUserData.fmBar);
 
             if (Params.VolSetgs.StartState.Bar == EnumBarState.No)

@@ -103,6 +103,29 @@ namespace EeSilent.Tests
             Assert.Contains(LogRows(), s => s.Contains("重複起動") && s.Contains("pid 4321"));
         }
 
+        [Fact]
+        public void ACommandListThatShowsTheHiddenBarRunsOnce()
+        {
+            string sDir = NewDir();
+            Assert.True(0 == Exe.Run(sDir, out string sErr, "-cmd:終了"), sErr);
+            var ls = File.ReadAllLines(IniPath(sDir)).Select(s => s.StartsWith("Log01=") ? "Log01=True,True," + s.Substring(18) : s);
+            File.WriteAllLines(IniPath(sDir), ls.ToArray());       // the log recorded to its file
+            string[] Log()
+            {
+                try { using (var r = new StreamReader(new FileStream(Path.ChangeExtension(IniPath(sDir), ".log"), FileMode.Open, FileAccess.Read, FileShare.ReadWrite))) return r.ReadToEnd().Split('\n'); }
+                catch (IOException) { return new string[0]; }
+            }
+            using (var p = Process.Start(Exe.Info(sDir, "-hidebar", "-cmd:音量バーを表示,ミュート切替"))) {
+                try {
+                    Assert.True(RunningProgram.Wait(() => Log().Any(s => s.Contains("\tミュート\t")), 60));
+                    Thread.Sleep(1000);
+                }
+                finally { p.Kill(); }
+            }
+            Assert.Single(Log(), s => s.Contains("\t開始 音量バーを表示,ミュート切替\t"));
+            Assert.DoesNotContain(Log(), s => s.Contains("\tミュート解除\t"));
+        }
+
         static void SendCopyData(string sCommands)
         {
             var cds = new NativeMethods.COPYDATASTRUCT { cbData = (sCommands.Length + 1) * 2, lpData = Marshal.StringToHGlobalUni(sCommands) };
