@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace Library
@@ -268,6 +269,9 @@ namespace Library
       MessageBoxIcon _icon = (icon == null ? DefaultIcon : icon.Value);
 
       DialogResult result = MessageBox.Show(owner, msg, _caption, btns, _icon, dbtn);
+      // Mono の MessageBox は閉じた画面を所有者（指定なしはメインフォーム）に残すので、ここで放す
+      foreach (Form f in Application.OpenForms.Cast<Form>().SelectMany(o => o.OwnedForms)
+        .Where(o => !o.Visible && o.GetType().DeclaringType == typeof(MessageBox)).ToArray()) f.Dispose();
 
       lock (HandlesLock)
       {//削除可能な場合はリストから（ダイアログが）見つからなかったことにする

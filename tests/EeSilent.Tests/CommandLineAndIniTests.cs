@@ -262,6 +262,16 @@ namespace EeSilent.Tests
             RunningProgram.Ui(() => fmBar.ShowHideBar(true));
         }
 
+        [Fact]
+        public void AnAnsweredMessageBoxIsNotLeftOwnedByTheBar()
+        {
+            // Else Mono lays the bar out again when it is disposed at the exit, with its fonts already disposed.
+            var tBox = Answer(DialogResult.OK);
+            RunningProgram.Ui(() => MsgBoxA.MBox("test"));
+            tBox.Wait();
+            Assert.DoesNotContain(RunningProgram.Ui(() => fmBar.oFmBar.OwnedForms), f => f.GetType().Name == "MessageBoxForm");
+        }
+
         // ---- A6 customize
 
         [Fact]
