@@ -483,7 +483,11 @@ namespace EeSilent
             else
             {
                 // Moves not made by this program's own sizing are reverted to the saved location.
+                // The revert's own move is ignored: a window manager places the frame a pixel off,
+                // and reverting that again would never settle.
+                bIgnore = true;
                 RevertLocationIfChanged(this, pFmBarLocation, true);
+                bIgnore = false;
             }
             oVolView.eCancel = EnumClose.None;
         }

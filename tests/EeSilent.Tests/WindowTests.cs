@@ -64,6 +64,28 @@ namespace EeSilent.Tests
         }
 
         [Fact]
+        public void F1_TheRevertOfAnOutsideMoveDoesNotRevertItself()
+        {
+            RunningProgram.Command(EnumCmd.ShowSound);
+            var f = fmBar.oFmBar;
+            var fi = typeof(fmBar).GetField("pFmBarLocation", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+            var p0 = RunningProgram.Ui(() => f.Location);
+            var pSaved = p0 + new System.Drawing.Size(30, 30);
+            int n = 0;
+            // A window manager places the bar a pixel off (Mono reads the old place): the revert's own move must not be reverted again.
+            EventHandler eCount = (o, e) => { if (++n > 20) throw new InvalidOperationException("the revert reverts itself"); };
+            var eBar = (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), f, "fmBar_LocationChanged");
+            RunningProgram.Ui(() => {
+                fi.SetValue(null, pSaved);     // the bar was moved from outside, away from where it was saved
+                f.LocationChanged -= eBar; f.LocationChanged += eCount; f.LocationChanged += eBar;     // counted before the bar's handler
+                try { RunningProgram.Call(f, "OnLocationChanged", EventArgs.Empty); }
+                finally { f.LocationChanged -= eCount; }
+            });
+            Assert.Equal(pSaved, RunningProgram.Ui(() => f.Location));
+            RunningProgram.Ui(() => { fmBar.bIgnore = true; f.Location = p0; fi.SetValue(null, p0); fmBar.bIgnore = false; });
+        }
+
+        [Fact]
         public void F2_BarEachWithChannelsHasOneBarPerChannelAndSetsAChannel()
         {
             RunningProgram.Command(EnumCmd.ShowBarEachChOn);
