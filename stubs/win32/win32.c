@@ -3,8 +3,9 @@
  * powrprof, shcore, wtsapi32, winmm, dwmapi, shlwapi), so that it runs under Mono on Linux.
  * It is not Windows: window calls succeed and do nothing visible (no window is tracked); power
  * management keeps real state in memory (the three standard schemes, the active scheme, AC/DC
- * value indexes, names, descriptions); shutdown, log-off and suspend are never performed, only
- * reported on standard error. Every function that succeeds sets errno = 0 (Mono reads errno as
+ * value indexes, names, descriptions) and announces its changes to the windows registered for
+ * them (WM_POWERBROADCAST, posted through Mono's Windows Forms); shutdown, log-off and suspend
+ * are never performed, only reported on standard error. Every function that succeeds sets errno = 0 (Mono reads errno as
  * the last Win32 error). build.sh builds it into out/libwin32stub.so and one lib<dll>.so name per
  * Windows DLL.
  */
@@ -143,10 +144,7 @@ BOOL UnregisterHotKey(HANDLE h, int id)
   return ERR(E_HOTKEY_NOT_REGISTERED, 0);
 }
 
-static intptr_t nextHandle = 0x5000;
-HANDLE RegisterPowerSettingNotification(HANDLE h, const GUID *g, DWORD flags)
-{ (void)h; (void)g; (void)flags; LOCK; HANDLE r = (HANDLE)++nextHandle; UNLOCK; return OK(r); }
-BOOL UnregisterPowerSettingNotification(HANDLE h) { (void)h; return OK(1); }
+static intptr_t nextHandle = 0x5000;   /* RegisterPowerSettingNotification is with powrprof below */
 
 BOOL ExitWindowsEx(unsigned flags, DWORD reason)
 {
@@ -192,6 +190,7 @@ static const struct { const GUID *g; const char16_t *name, *desc; DWORD ac[4], d
    {100, 100, 100, 1}, {100, 100, 100, 0}},
 };
 static scheme_t schemes[64]; static int nschemes = -1; static GUID active;
+static void announce(void);
 
 static int geq(const GUID *a, const GUID *b) { return memcmp(a, b, sizeof(GUID)) == 0; }
 static size_t u16len(const char16_t *s, size_t max) { size_t n = 0; while (n < max && s[n]) n++; return n; }
@@ -240,6 +239,7 @@ DWORD PowerSetActiveScheme(HANDLE root, const GUID *g)
   LOCK;
   DWORD r = !g ? E_INVALID_PARAMETER : !find(g) ? E_FILE_NOT_FOUND : (active = *g, 0);
   UNLOCK;
+  announce();
   return OK(r);
 }
 DWORD PowerRestoreDefaultPowerSchemes(void)
@@ -248,6 +248,7 @@ DWORD PowerRestoreDefaultPowerSchemes(void)
   for (int k = 0; k < 3; k++) setdefault(&schemes[k], k);
   nschemes = 3; active = gBalanced;   /* custom schemes are removed */
   UNLOCK;
+  announce();
   return OK(0);
 }
 DWORD PowerCanRestoreIndividualDefaultPowerScheme(const GUID *g)
@@ -261,6 +262,7 @@ DWORD PowerRestoreIndividualDefaultPowerScheme(const GUID *g)
   scheme_t *s = g ? find(g) : NULL; int k = g ? stdindex(g) : -1;
   if (s && k >= 0) setdefault(s, k);
   UNLOCK;
+  announce();
   return OK((s && k >= 0) ? 0 : E_FILE_NOT_FOUND);
 }
 DWORD PowerDeleteScheme(HANDLE root, const GUID *g)
@@ -357,6 +359,7 @@ static DWORD value(const GUID *g, const GUID *sub, const GUID *set, DWORD *get, 
   scheme_t *s = find(g);
   if (s) { DWORD *v = dc ? &s->dc[k] : &s->ac[k]; if (get) *get = *v; else *v = put; }
   UNLOCK;
+  if (!get) announce();
   return OK(s ? 0 : E_FILE_NOT_FOUND);
 }
 DWORD PowerReadACValueIndex(HANDLE root, const GUID *g, const GUID *sub, const GUID *set, DWORD *v)
@@ -367,6 +370,81 @@ DWORD PowerWriteACValueIndex(HANDLE root, const GUID *g, const GUID *sub, const 
 { (void)root; return value(g, sub, set, NULL, v, 0); }
 DWORD PowerWriteDCValueIndex(HANDLE root, const GUID *g, const GUID *sub, const GUID *set, DWORD v)
 { (void)root; return value(g, sub, set, NULL, v, 1); }
+
+/*
+ * WM_POWERBROADCAST, as Windows sends it: RegisterPowerSettingNotification keeps (window, setting)
+ * and tells the window the current value at once; after each change of the active scheme, or of a
+ * kept setting's AC value in the active scheme (the stand-in is on AC), each window registered for
+ * what changed gets PBT_POWERSETTINGCHANGE with a POWERBROADCAST_SETTING (setting GUID, data
+ * length, data: the scheme's GUID, or the DWORD value; the cooling policy as 0 active, 1 passive).
+ * The message is posted into the form's own queue through Mono's Windows Forms
+ * (System.Windows.Forms.XplatUI.PostMessage, called through the runtime's embedding functions,
+ * found in the process): an X11 event would cut lParam to 32 bits. A ring of buffers holds the
+ * data until the message is read.
+ */
+#include <dlfcn.h>
+static const GUID gActiveScheme = {0x31f9f286, 0x5084, 0x42fe, {0xb7, 0x20, 0x2b, 0x02, 0x64, 0x99, 0x37, 0x63}};
+typedef struct { HANDLE h, id; int k; } reg_t;   /* k: settings[k], or 4 the active scheme */
+static reg_t regs[64]; static int nregs;
+static GUID toldActive; static DWORD toldAc[4];   /* what was last announced */
+static void post(HANDLE h, const GUID *g, const void *data, DWORD len)
+{
+  static void *method; static uint8_t ring[256][40]; static unsigned next;
+  void *(*invoke)(void *, void *, void **, void **) = dlsym(RTLD_DEFAULT, "mono_runtime_invoke");
+  if (!method && invoke) {
+    void *(*image)(const char *) = dlsym(RTLD_DEFAULT, "mono_image_loaded");
+    void *(*cls)(void *, const char *, const char *) = dlsym(RTLD_DEFAULT, "mono_class_from_name");
+    void *(*meth)(void *, const char *, int) = dlsym(RTLD_DEFAULT, "mono_class_get_method_from_name");
+    void *img = image("System.Windows.Forms"), *c = img ? cls(img, "System.Windows.Forms", "XplatUI") : NULL;
+    method = c ? meth(c, "PostMessage", 4) : NULL;
+  }
+  if (!method) return;   /* not in a Windows Forms program */
+  uint8_t *p = ring[__sync_fetch_and_add(&next, 1) % 256];
+  memcpy(p, g, sizeof *g); memcpy(p + 16, &len, 4); memcpy(p + 20, data, len);
+  int msg = 0x0218;   /* WM_POWERBROADCAST */
+  intptr_t wp = 0x8013, lp = (intptr_t)p;   /* PBT_POWERSETTINGCHANGE */
+  void *args[4] = {&h, &msg, &wp, &lp}, *exc = NULL;
+  invoke(method, NULL, args, &exc);
+}
+static void tell(const reg_t *r, const GUID *act, const DWORD *ac)
+{
+  if (r->k == 4) { post(r->h, &gActiveScheme, act, sizeof *act); return; }
+  DWORD v = r->k == 3 ? !ac[3] : ac[r->k];
+  post(r->h, &settings[r->k].g, &v, sizeof v);
+}
+static void announce(void)   /* after a change: tells each window what changed for it */
+{
+  reg_t to[64]; int n = 0; GUID act; DWORD ac[4];
+  LOCK;
+  init(); act = active; memcpy(ac, find(&active)->ac, sizeof ac);
+  for (int i = 0; i < nregs; i++)
+    if (regs[i].k == 4 ? !geq(&act, &toldActive) : ac[regs[i].k] != toldAc[regs[i].k]) to[n++] = regs[i];
+  toldActive = act; memcpy(toldAc, ac, sizeof ac);
+  UNLOCK;
+  for (int i = 0; i < n; i++) tell(&to[i], &act, ac);
+}
+HANDLE RegisterPowerSettingNotification(HANDLE h, const GUID *g, DWORD flags)
+{
+  (void)flags;
+  reg_t r = {h, 0, 0}; GUID act; DWORD ac[4];
+  while (r.k < 4 && !(g && geq(&settings[r.k].g, g))) r.k++;
+  if (r.k == 4 && !(g && geq(g, &gActiveScheme))) r.k = -1;   /* a setting the stand-in does not keep */
+  LOCK;
+  init(); act = active; memcpy(ac, find(&active)->ac, sizeof ac);
+  if (nregs == 0) { toldActive = act; memcpy(toldAc, ac, sizeof ac); }
+  r.id = (HANDLE)++nextHandle;
+  if (r.k >= 0 && nregs < 64) regs[nregs++] = r;
+  UNLOCK;
+  if (r.k >= 0) tell(&r, &act, ac);   /* the current value, at once */
+  return OK(r.id);
+}
+BOOL UnregisterPowerSettingNotification(HANDLE id)
+{
+  LOCK;
+  for (int i = 0; i < nregs; i++) if (regs[i].id == id) { regs[i] = regs[--nregs]; break; }
+  UNLOCK;
+  return OK(1);
+}
 
 unsigned char GetPwrCapabilities(void *spc)
 {

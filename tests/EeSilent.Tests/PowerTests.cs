@@ -49,6 +49,10 @@ namespace EeSilent.Tests
             Broadcast(NativeMethods.GUID_SYSTEM_COOLING_POLICY, BitConverter.GetBytes(Util.iSystemCoolingPolicy(ref g, true) == 0 ? 1 : 0));
         }
 
+        /// <summary>Within PowerDelayMax (1 s) of a plan switch the program takes a brightness change for the plan's and puts it
+        /// back (明るさを維持する); the plan switches of the tests before are put out of that time.</summary>
+        static void NoPlanJustSwitched() => RunningProgram.Ui(() => fmBar.oPowerSetting.dtScheme = fmBar.oPowerSetting.dtAcDc = DateTime.MinValue);
+
         static int Bright() { Guid g = Active(); return Util.iScreenBrightness(ref g, true); }
         static int CpuMin() { Guid g = Active(); return Util.iCpuThrottleMin(ref g, true); }
         static int CpuMax() { Guid g = Active(); return Util.iCpuThrottleMax(ref g, true); }
@@ -57,9 +61,27 @@ namespace EeSilent.Tests
         [Fact]
         public void C1_CommandLineSetsBrightnessAndCpuOfTheActivePlan()
         {
+            NoPlanJustSwitched();
             RunningProgram.Ui(() => fmBar.EntryCmdLineCmds("明るさ40,速さ最小30,速さ最大80", EnumRequest.CommandLine, "test"));
             Assert.True(RunningProgram.Wait(() => Bright() == 40 && CpuMin() == 30 && CpuMax() == 80), $"{Bright()} {CpuMin()} {CpuMax()}");
             Seen();
+        }
+
+        [Fact]
+        public void C1_TheBarShowsTheBrightnessACommandSetAsTheHostAnnouncesIt()
+        {
+            int iBefore = Bright();
+            NoPlanJustSwitched();
+            Assert.True(RunningProgram.Command(EnumCmd.ShowBrightness));
+            try {
+                RunningProgram.Ui(() => fmBar.EntryCmdLineCmds("明るさ37", EnumRequest.CommandLine, "test"));
+                Assert.True(RunningProgram.Wait(() => RunningProgram.Ui(() => fmBar.oFmBar.pbeBar.Value) == 3700));    // no broadcast given here
+            }
+            finally {
+                RunningProgram.Ui(() => fmBar.EntryCmdLineCmds("明るさ" + iBefore, EnumRequest.CommandLine, "test"));
+                RunningProgram.Wait(() => fmBar.oPowerSetting.iBright == iBefore);
+                RunningProgram.Command(EnumCmd.ObjectSound);
+            }
         }
 
         [Theory]
@@ -69,6 +91,7 @@ namespace EeSilent.Tests
         public void C1_UpDownCommandsStepTheValue(int iCmd, int iSign)
         {
             var eCmd = (EnumCmd)iCmd;
+            NoPlanJustSwitched();
             Util.bSetScreenBrightness(50); Util.bSetCpuThrottleMin(50); Util.bSetCpuThrottleMax(50);
             Seen();
             int[] Now() => new[] { Bright(), CpuMin(), CpuMax() };
@@ -85,10 +108,10 @@ namespace EeSilent.Tests
         {
             Assert.True(RunningProgram.Command(EnumCmd.PowerHightPerf));
             Assert.Equal(gHigh, Active());
-            Seen();
+            Assert.True(RunningProgram.Wait(() => fmBar.oPowerSetting.oScheme == gHigh));   // as the host announces it
             Assert.True(RunningProgram.Command(EnumCmd.PowerBalance));
             Assert.Equal(gBalanced, Active());
-            Seen();
+            Assert.True(RunningProgram.Wait(() => fmBar.oPowerSetting.oScheme == gBalanced));
         }
 
         [Fact]
