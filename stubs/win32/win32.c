@@ -156,8 +156,34 @@ BOOL ExitWindowsEx(unsigned flags, DWORD reason)
 /* ---------------- dwmapi, shlwapi, shcore, wtsapi32, winmm ---------------- */
 int DwmGetWindowAttribute(HANDLE h, DWORD attr, void *pv, DWORD cb)
 { (void)h; (void)attr; (void)pv; (void)cb; return OK((int)0x80070006); }   /* E_HANDLE: no window tracked */
+/* ".pdf" is associated with the viewer stand-in pdfviewer.exe, found on PATH (stubs/host); any other
+ * extension has no association. The size protocol: a NULL buffer gives S_FALSE and the length with the NUL. */
 int AssocQueryStringW(DWORD flags, int str, const char16_t *assoc, const char16_t *extra, char16_t *out, DWORD *pcch)
-{ (void)flags; (void)str; (void)assoc; (void)extra; (void)out; (void)pcch; return OK((int)0x80070483); }   /* no association */
+{
+  (void)flags; (void)extra;
+  const char16_t pdf[] = u".pdf"; char path[4096] = ""; size_t k, n;
+  for (k = 0; assoc && k < 5 && (assoc[k] | (assoc[k] >= u'A' && assoc[k] <= u'Z' ? 0x20 : 0)) == pdf[k]; k++) ;
+  if (k < 5 || str != 2 || !pcch) return OK((int)0x80070483);   /* ASSOCSTR_EXECUTABLE of ".pdf" only */
+  for (const char *p = getenv("PATH"); p && *p && !*path; p += n + (p[n] == ':')) {
+    n = strcspn(p, ":");
+    snprintf(path, sizeof path, "%.*s/pdfviewer.exe", (int)n, p);
+    if (access(path, X_OK) != 0) *path = 0;
+  }
+  if (!*path) return OK((int)0x80070483);
+  char16_t w[4096]; n = 0;   /* UTF-8 to UTF-16 (the Basic Multilingual Plane) */
+  for (const unsigned char *q = (const unsigned char *)path; *q; n++) {
+    unsigned c = *q++;
+    if (c >= 0xE0 && q[0] && q[1]) { c = (c & 0x0F) << 12 | (q[0] & 0x3F) << 6 | (q[1] & 0x3F); q += 2; }
+    else if (c >= 0xC0 && q[0]) { c = (c & 0x1F) << 6 | (q[0] & 0x3F); q++; }
+    w[n] = (char16_t)c;
+  }
+  w[n] = 0;
+  if (!out) { *pcch = (DWORD)n + 1; return OK(1); }
+  if (*pcch < n + 1) { *pcch = (DWORD)n + 1; return OK((int)0x80004003); }   /* E_POINTER */
+  memcpy(out, w, (n + 1) * sizeof *w);
+  *pcch = (DWORD)n + 1;
+  return OK(0);
+}
 int GetDpiForMonitor(HANDLE mon, int type, unsigned *x, unsigned *y)
 { (void)mon; (void)type; if (x) *x = 96; if (y) *y = 96; return OK(0); }
 BOOL WTSRegisterSessionNotification(HANDLE h, DWORD flags) { (void)h; (void)flags; return OK(1); }

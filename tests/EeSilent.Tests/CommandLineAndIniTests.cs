@@ -188,10 +188,17 @@ namespace EeSilent.Tests
         public void HelpWithoutAHelpFileSaysSo()
         {
             Assert.True(PreRead("/?").bHelp);
-            Assert.False(EeSilent.bShowHelpBody(null, out string sError));
-            Assert.StartsWith("説明ファイルに関連付けられたプログラムがありません。", sError);
+            Assert.False(EeSilent.bShowHelpBody(null, out string sError));     // beside this process's exe (the test host) is no PDF
+            Assert.StartsWith("説明ファイルが見つかりません。", sError);
             RunningProgram.Command(EnumCmd.KHelp);
             Assert.Contains(LogRows(), s => s.Contains("説明表示") && s.Contains("失敗"));
+        }
+
+        [Fact]
+        public void HelpOpensItsPageOfTheHelpFileInTheViewer()
+        {
+            Assert.True(0 == Exe.Run(NewDir(), out string sErr, "-cmd:説明表示音量バー,終了"), sErr);
+            Assert.Contains("stand-in PDF viewer: page nameddest=BarSound, file " + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EeSilent.pdf"), sErr);
         }
 
         // ---- A4 restart, reset, -ini, -wait
