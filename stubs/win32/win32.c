@@ -5,8 +5,8 @@
  * management keeps real state in memory (the three standard schemes, the active scheme, AC/DC
  * value indexes, names, descriptions) and announces its changes to the windows registered for
  * them (WM_POWERBROADCAST, posted through Mono's Windows Forms); shutdown, log-off and suspend
- * are never performed, only reported on standard error. Every function that succeeds sets errno = 0 (Mono reads errno as
- * the last Win32 error). build.sh builds it into out/libwin32stub.so and one lib<dll>.so name per
+ * are never performed, only reported on standard error. Every function that succeeds sets
+ * errno = 0 (Mono reads errno as the last Win32 error). build.sh builds it into out/libwin32stub.so and one lib<dll>.so name per
  * Windows DLL.
  */
 #define _GNU_SOURCE
@@ -216,6 +216,7 @@ static const struct { const GUID *g; const char16_t *name, *desc; DWORD ac[4], d
    {100, 100, 100, 1}, {100, 100, 100, 0}},
 };
 static scheme_t schemes[64]; static int nschemes = -1; static GUID active;
+static GUID toldActive; static DWORD toldAc[4];   /* what was last announced (WM_POWERBROADCAST below) */
 static void announce(void);
 
 static int geq(const GUID *a, const GUID *b) { return memcmp(a, b, sizeof(GUID)) == 0; }
@@ -234,6 +235,7 @@ static void init(void)   /* under LOCK */
   if (nschemes >= 0) return;
   for (int k = 0; k < 3; k++) setdefault(&schemes[k], k);
   nschemes = 3; active = gBalanced;
+  toldActive = active; memcpy(toldAc, schemes[0].ac, sizeof toldAc);
 }
 static scheme_t *find(const GUID *g)   /* under LOCK */
 {
@@ -412,7 +414,8 @@ DWORD PowerWriteDCValueIndex(HANDLE root, const GUID *g, const GUID *sub, const 
 static const GUID gActiveScheme = {0x31f9f286, 0x5084, 0x42fe, {0xb7, 0x20, 0x2b, 0x02, 0x64, 0x99, 0x37, 0x63}};
 typedef struct { HANDLE h, id; int k; } reg_t;   /* k: settings[k], or 4 the active scheme */
 static reg_t regs[64]; static int nregs;
-static GUID toldActive; static DWORD toldAc[4];   /* what was last announced */
+static void current(GUID *act, DWORD *ac)   /* under LOCK: the active scheme and its AC values */
+{ init(); *act = active; memcpy(ac, find(&active)->ac, sizeof toldAc); }
 static void post(HANDLE h, const GUID *g, const void *data, DWORD len)
 {
   static void *method; static uint8_t ring[256][40]; static unsigned next;
@@ -442,7 +445,7 @@ static void announce(void)   /* after a change: tells each window what changed f
 {
   reg_t to[64]; int n = 0; GUID act; DWORD ac[4];
   LOCK;
-  init(); act = active; memcpy(ac, find(&active)->ac, sizeof ac);
+  current(&act, ac);
   for (int i = 0; i < nregs; i++)
     if (regs[i].k == 4 ? !geq(&act, &toldActive) : ac[regs[i].k] != toldAc[regs[i].k]) to[n++] = regs[i];
   toldActive = act; memcpy(toldAc, ac, sizeof ac);
@@ -456,8 +459,7 @@ HANDLE RegisterPowerSettingNotification(HANDLE h, const GUID *g, DWORD flags)
   while (r.k < 4 && !(g && geq(&settings[r.k].g, g))) r.k++;
   if (r.k == 4 && !(g && geq(g, &gActiveScheme))) r.k = -1;   /* a setting the stand-in does not keep */
   LOCK;
-  init(); act = active; memcpy(ac, find(&active)->ac, sizeof ac);
-  if (nregs == 0) { toldActive = act; memcpy(toldAc, ac, sizeof ac); }
+  current(&act, ac);
   r.id = (HANDLE)++nextHandle;
   if (r.k >= 0 && nregs < 64) regs[nregs++] = r;
   UNLOCK;
