@@ -887,7 +887,7 @@ namespace EeSilent
                         sProg += $" {sBm}";
                     } else throw new Exception("oPageOrBm はページ番号(int)またはBookmark(string)でなくてはいけない。");
                     sArgu += $" \"{sPdf}\"";
-                } else sPath = sPdf;
+                } else sArgu = $"\"{sPdf}\""; //Monoは関連付けで開かない: 関連付けられたビューアで開く
             } else { //PDFが無い
                 string sLnk = sPdf + csExtLink; //Ext連結
                 if (!File.Exists(sLnk)) {

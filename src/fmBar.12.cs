@@ -23,10 +23,8 @@ namespace EeSilent {
         /// <param name="e"></param>
         private void fmBar_FormClosed(object sender, FormClosedEventArgs e) {
             // 使用した Font を Dispose
-            oVolNum.Font.Dispose(); oVolNum.FontBar.Dispose(); oVolNum.CursorFont.Dispose(); oVolNum.VolLimitFont.Dispose();
-            // Every font this form used is released here because the form owns them; the handles
-            // would otherwise stay allocated until the finalizer runs.
-            oVolView.StsFont.Dispose(); oVolView.ButtonFont.Dispose(); oVolBar.BarEachFont.Dispose();
+            // Every font this form used is released here, but those of the bar's controls in Dispose(bool) after
+            // the controls; the handles would otherwise stay allocated until the finalizer runs.
             oVolMeter.PeakFont.Dispose(); oVolMeter.ShowAck.Font.Dispose(); oVolMeter.AxisFont.Dispose(); oVolMeter.MeterFont.Dispose();
             oOther.IconFont.Dispose(); oOther.IconFontMute.Dispose(); oIconFontNegative.Dispose(); oIconFontNegativeMute.Dispose();
             // The icon handles are created natively, so DestroyIcon is required; a zero handle

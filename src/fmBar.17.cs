@@ -361,6 +361,11 @@ namespace EeSilent
                 components.Dispose();
             }
             base.Dispose(disposing);
+            // コントロールを破棄した後で、その Font を Dispose (Mono は破棄中もレイアウトする)
+            if (disposing) {
+                oVolNum.Font.Dispose(); oVolNum.FontBar.Dispose(); oVolNum.CursorFont.Dispose(); oVolNum.VolLimitFont.Dispose();
+                oVolView.StsFont.Dispose(); oVolView.ButtonFont.Dispose(); oVolBar.BarEachFont.Dispose();
+            }
         }
     }
 }

@@ -223,10 +223,10 @@ namespace EeSilent
 
         private void fmPreference_KeyUp(object sender, KeyEventArgs e)
         {
-            // 入力欄に打ったキーはその欄のもの、コマンドキーにはしない
+            // 入力欄に打ったキーはその欄のもの、コマンドキーにはしない(F1 は打てないので除く)
             Control ctr = ActiveControl;
-            if (ctr is TextBoxBase || ctr is UpDownBase || ctr is ComboBox || ctr is DateTimePicker ||
-                (ctr as DataGridView)?.IsCurrentCellInEditMode == true) return;
+            if (e.KeyCode != Keys.F1 && (ctr is TextBoxBase || ctr is UpDownBase || ctr is ComboBox || ctr is DateTimePicker ||
+                (ctr as DataGridView)?.IsCurrentCellInEditMode == true)) return;
             oFmBar.fmBar_KeyUp(sender, e);
         }
 

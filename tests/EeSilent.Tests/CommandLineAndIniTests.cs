@@ -195,10 +195,13 @@ namespace EeSilent.Tests
         }
 
         [Fact]
-        public void HelpOpensItsPageOfTheHelpFileInTheViewer()
+        public void HelpOpensItsTopPageAndItsPagesOfTheHelpFileInTheViewer()
         {
+            string sPdf = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EeSilent.pdf");
             Assert.True(0 == Exe.Run(NewDir(), out string sErr, "-cmd:説明表示音量バー,終了"), sErr);
-            Assert.Contains("stand-in PDF viewer: page nameddest=BarSound, file " + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EeSilent.pdf"), sErr);
+            Assert.Contains("stand-in PDF viewer: page nameddest=BarSound, file " + sPdf, sErr);
+            Assert.True(0 == Exe.Run(NewDir(), out sErr, "/?"), sErr);
+            Assert.Contains("stand-in PDF viewer: page (first), file " + sPdf, sErr);
         }
 
         // ---- A4 restart, reset, -ini, -wait
