@@ -900,7 +900,7 @@ namespace EeSilent
             }
             try {
                 // The Process object is disposed at once; the viewer keeps running on its own.
-                Process.Start(sPath, sArgu).Dispose();
+                Process.Start(sPath, sArgu)?.Dispose();
             }
             catch (Exception ex) {
                 sError = $"説明ファイルのビューアを起動できません。\r\n{ ex.Message }\r\n{ sPath }";
