@@ -963,7 +963,7 @@ namespace EeSilent
 
                     for (int i = 0; i < 3; i++)
                     {
-                        SetButtonColor(oaBtNumBgColor[i], oBgColor[i]);
+                        SetButtonColor(oaBtNumBgColor[i], oBgColor[iP1 + i]);
                     }
 
                     break;
