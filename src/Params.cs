@@ -3871,7 +3871,7 @@ namespace EeSilent
               oOther.MuteTime, oOther.MuteTimeEx, oOther.WheelPolar ) );
       SetIni( csSettings, "Other01", Util.sJoin( ",",
               oOther.MouseWheel, oOther.WheelUnfixed,
-              oOther.KeepInArea, oOther.KeepInAreaWob, oOther.KeepInAreaNoMsg, oOther.HotShowBar,
+              oOther.KeepInArea, oOther.KeepInAreaNoMsg, oOther.KeepInAreaWob, oOther.HotShowBar,
               oOther.NumNatural, oOther.DecibelBarMin, oOther.HideUnits, oOther.PrefMenuExtend, oOther.MoveDrag, oOther.TtTitle,
               oOther.TooltipMouse ) );
       SetIni( csSettings, "Other02", Util.sJoin( ",",
