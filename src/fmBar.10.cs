@@ -81,9 +81,9 @@ namespace EeSilent
                 }
                 o = loVolSet[i];
 
-                // The difference here is not scaled by 100, unlike the empty-queue and no-match
-                // branches, so the same cdVolSameRange gives a looser tolerance in this loop.
-                bMyVolume = Math.Abs(o.Level - fLevel) < cdVolSameRange;
+                // The difference here is scaled by 100, like the empty-queue and no-match
+                // branches, so cdVolSameRange is a tolerance in percent in this loop too.
+                bMyVolume = Math.Abs(o.Level - fLevel) * 100 < cdVolSameRange;
                 bMyMute = o.Mute == bMute;
                 b = bMyVolume && bMyMute;
 
