@@ -456,7 +456,7 @@ namespace EeSilent {
                 if (!bWriteToClipboard(CMy.LatestInfoUrl, out string sError) && CMy.DevEnv) MBox("NewInfoWeb(): bWriteToClipboard()\r\n" + sError, sMyName + " DEVENV");
             }
             else {
-                Process.Start(CMy.LatestInfoUrl).Dispose();
+                Process.Start(CMy.LatestInfoUrl)?.Dispose();
                 AboutC oAboutC = AboutC.About;
                 if (oAboutC != null) oAboutC.LlInfoLatest.LinkVisited = true;
             }
