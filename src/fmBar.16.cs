@@ -823,6 +823,7 @@ namespace EeSilent
             //  アイコンとそれ以外
 
             bParamNi = ((oTag == niSound || oTag == niCpuMax) && oOther.bNiParam);
+            bTooltipNudShown = bPrefMenuExtend;
             Library.TooltipA.CParameter oTtParam = bParamNi ? oOther.oTtParamNi : oOther.oTtParam;
 
             Library.Util.AddMenuItem(ctmStrip, "表示内容をコピーする", "C");
@@ -932,11 +933,14 @@ namespace EeSilent
             Library.Util.AddMenuItem(mDetail, "既定に戻す", "R");
         }
 
+        /// <summary>詳細項目の数値欄を今回のメニューに表示したか</summary>
+        private bool bTooltipNudShown;
+
         /// <summary>ツールチップ右クリックメニューを閉じるイベント *</summary>
         private void ctmTooltipClosed(object sender, ToolStripDropDownClosedEventArgs e)
         {
             //  詳細メニューが開かれていない場合は null
-            if (oaTschTooltip != null)
+            if (oaTschTooltip != null && bTooltipNudShown)
             {
                 // bParamNi was fixed when the menu opened, so the values go back to the same
                 // parameter set they were loaded from.
