@@ -745,7 +745,7 @@ namespace EeSilent
 					oDevice.AudioEndpointVolume.Mute = oMute.Mute;
 					if(oMute.AfterLevel.HasValue)
 						bView = bSetVolume(new SetVolumeMute {
-							Level = (float)oMute.AfterLevel.Value,
+							Level = (float)oMute.AfterLevel.Value, Decibel = oMute.Decibel,
 							Channel = -1, Request = oMute.Request
 						}) || bView;
 				}
