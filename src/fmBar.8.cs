@@ -409,7 +409,7 @@ namespace EeSilent
                         if(oOther.bDeviceDef)
                             eOpn = CheckState.Checked;
                     }
-                    else if(oDev.ID == oDevice.ID)
+                    else if(oDevice != null && oDev.ID == oDevice.ID)
                         eOpn = oOther.bDeviceDef ? CheckState.Indeterminate : CheckState.Checked;
 
                     bool bEnb = oDev.State.HasFlag(EDeviceState.DEVICE_STATE_ACTIVE);
