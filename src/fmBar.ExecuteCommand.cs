@@ -2172,10 +2172,11 @@ namespace EeSilent
                         bool bTemp = oVolView.CloseInactive;
                         oVolView.CloseInactive = false;
                         string s1 = "閉じる";
-                        if (bShowHideLog())
+                        bool bShown = bShowHideLog();
+                        oVolView.CloseInactive = bTemp;
+                        if (bShown)
                         {
                             s1 = "表示";
-                            oVolView.CloseInactive = bTemp;
                             if (bTemp && f1 == oFmBar)
                             {
                                 ShowHideBar(false);
