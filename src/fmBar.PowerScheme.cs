@@ -113,9 +113,9 @@ namespace EeSilent
                     return false;
                 }
                 int iEnt = loScheme.Count;
-                // With zero or one plan nothing is ordered or named, so lsScheme keeps its
-                // previous contents and saScheme is rebuilt from them.
-                if (iEnt > 1) {
+                // A single plan goes through the ordering unchanged, so its name is listed; with
+                // no plan the name list is only cleared.
+                if (iEnt > 0) {
                     // Counts how many of the three named plans exist on this machine; it becomes
                     // iStdScheme, the size of the fixed block at the front or back.
                     int iFound = 0; // 順序基準が見つかった数
@@ -180,6 +180,8 @@ namespace EeSilent
                             }
                         }
                     }
+                } else {
+                    lsScheme.Clear();
                 }
                 saScheme = lsScheme.ToArray();
                 sSchemeJoin = string.Join("\n", saScheme);
