@@ -141,8 +141,9 @@ namespace EeSilent
                     sBtSoundMax = sBt;
                 }
             }
-            // iW1 is not reset, so sBtCpuMax is only set if a CPU label is wider than the widest
-            // sound label; the fixed text is the longest power label shown.
+            // iW1 is not reset, so sBtCpuMax keeps the widest sound label unless a CPU label is
+            // wider; the fixed text is the longest power label shown.
+            sBtCpuMax = sBtSoundMax;
             foreach (string sBt in new string[] { sBtPassive, sBtActive, "高パフォーマンス  " })
             {
                 btUpper.Text = sBt;
@@ -194,9 +195,9 @@ namespace EeSilent
                     {   // 電源スキーム名がボタンより幅広かどうかチェック
                         btUpper.Text = sBtPassive;  // 初期値
                         int iW = btUpper.Width;
+                        oPowerSetting.sBtWitdhMax = sBtPassive;
                         // MaxWidthString updates sBtWitdhMax only when a string is wider than iW;
-                        // if sBtPassive stays widest the cache stays null and the measuring runs
-                        // again next time.
+                        // if sBtPassive stays widest the cache keeps sBtPassive.
                         MaxWidthString(ref iW, sBtActive);
                         foreach (string sName in oPowerSetting.saScheme)
                             MaxWidthString(ref iW, sName);
