@@ -145,6 +145,10 @@ namespace EeSilent
             liKey[i] = new List<Keys>(new Keys[] { oData });
             bModWin[i] = heHotKey[i].ModWindow;
           }
+          else
+          {
+            liKey[i] = new List<Keys>();
+          }
         }
       }
 
@@ -156,6 +160,8 @@ namespace EeSilent
       // dcSeries is static and filled by bSeries below; clearing it first keeps a second call from
       // throwing on a duplicate key.
       ClSeriesKey.dcSeries.Clear();
+      ClSeriesKey.lsKeys = liKey;
+      ClSeriesKey.baWin = bModWin;
 
       for (int i = 0; i < iMax; i++)
       {
@@ -389,10 +395,13 @@ namespace EeSilent
         // HotKeyRecover そのものはコマンドキーは存在しない
         if (iCmd == (int)EnumCmd.HotKeyRecover)
         {
-          // HotKeyRecover is listed only when a recover mode is set; SetVisibleDgvCmdKey always
-          // hides that row.
+          // HotKeyRecover's key cell is filled only when a recover mode is set; SetVisibleDgvCmdKey
+          // always hides that row.
           if (oSetgs.oHotKeyRecover.Recover == EnumHotKeyRecover.None)
+          {
+            if (bNewRow) dgvCmdKey.Rows.Add(new object[] { Params.saCommand[iCmd], null, iCmd });
             continue;
+          }
         }
 
         string sCmd = Params.saCommand[iCmd];
@@ -1404,6 +1413,8 @@ namespace EeSilent
       internal static int iSeries;
       internal static int[] iaSeries;
       internal static Dictionary<int, int[]> dcSeries = new Dictionary<int, int[]>();
+      internal static List<Keys>[] lsKeys;
+      internal static bool[] baWin;
 
       /// <summary>
       /// 連続キーを判定し、ヘルプリストに挿入
@@ -1431,7 +1442,7 @@ namespace EeSilent
           return true;
         }
 
-        List<Keys>[] lsCmdKey = fmCmdHotKey.oOther.CmdKey;
+        List<Keys>[] lsCmdKey = lsKeys;
         if (lsCmdKey[iCmd].Count == 1 && lsCmdKey[iCmd - 1].Count == 1)
         {
           // Two neighbours extend a run only when each has exactly one key and the later key value
@@ -1461,7 +1472,7 @@ namespace EeSilent
 
       internal static void HelpString(int iFirst, string sModSep, List<string> lsHelp)
       {
-        List<Keys>[] lsCmdKey = fmCmdHotKey.oOther.CmdKey;
+        List<Keys>[] lsCmdKey = lsKeys;
         string[] saCmd = Params.saCommand;
         // Each entry of iaSeries is the number of following commands folded into the entry at that
         // slot; iCommon counts down through them so they are not printed again.
@@ -1482,7 +1493,7 @@ namespace EeSilent
           {
             if (iCount != 0)
             {
-              lsHelp.Add(string.Format("{0}: {1}", fmCmdHotKey.sCmdKeyString(iCmd, sModSep), saCmd[iCmd]));
+              lsHelp.Add(string.Format("{0}: {1}", fmCmdHotKey.sKeyString(true, lsCmdKey[iCmd], sModSep, false, baWin != null && baWin[iCmd]), saCmd[iCmd]));
             }
           }
           else
@@ -1490,7 +1501,7 @@ namespace EeSilent
             string sTail = saCmd[iCmd + iCommon];
             // A run prints as "first key～last key: first name～last character of last name"; the
             // last key uses bIgnoreMod so modifiers show only once.
-            lsHelp.Add(string.Format("{0}～{1}: {2}～{3}", fmCmdHotKey.sCmdKeyString(iCmd, sModSep), fmCmdHotKey.sCmdKeyString(iCmd + iCommon, sModSep, true), saCmd[iCmd], sTail[sTail.Length - 1]));
+            lsHelp.Add(string.Format("{0}～{1}: {2}～{3}", fmCmdHotKey.sKeyString(true, lsCmdKey[iCmd], sModSep, false, baWin != null && baWin[iCmd]), fmCmdHotKey.sKeyString(true, lsCmdKey[iCmd + iCommon], sModSep, true, false), saCmd[iCmd], sTail[sTail.Length - 1]));
           }
         }
       }
