@@ -66,7 +66,10 @@ namespace EeSilent
                 tmTimer.Start();
             }
             else
+            {
+                tmTimer.Stop();
                 lbTime.Text = "";
+            }
             Show(oOwner);
         }
 
@@ -141,13 +144,15 @@ namespace EeSilent
 
         private void DoOnClosed(DialogResult eResult)
         {
+            tmTimer.Stop();
             DialogResult = eResult;
-            // Cleared after one call, so later paths such as the timer or the close box do not
+            // Cleared before the one call, so later paths such as the timer or the close box do not
             // fire it again. DialogResult is set first so the callback sees it.
             if (onClosed != null)
             {
-                onClosed(eResult);
+                var onClosedOld = onClosed;
                 onClosed = null;
+                onClosedOld(eResult);
             }
         }
 
