@@ -2558,8 +2558,8 @@ namespace EeSilent {
             ctmDialog.Hide();
             ToolStripItem oItem = e.ClickedItem;
             if (oItem == ctmDialogTopMost) {
-                TopMost = !TopMost;
-                ctmDialogTopMost.Checked = TopMost;
+                oFmDialog.TopMost = !oFmDialog.TopMost;
+                ctmDialogTopMost.Checked = oFmDialog.TopMost;
             } else {
                 if (oItem == ctmDialogCopy) {
                     Library.Util.bWriteToClipboard((string.Format(
