@@ -422,6 +422,8 @@ namespace EeSilent {
 			dgvSilent[dgvSilentColEnable.Index, row].Value = (bEnable) ? dgvSilentColEnable.HeaderText : "";
 			fmBar.UpdateSilentNoSoundTt();
 			EnableSilentControl(false);
+			if (fmActive == null)
+				dgvSilent.Enabled = true;
 		}
 
 		// 自動消音機能で音量の操作の項目が選択された
