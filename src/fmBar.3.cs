@@ -248,14 +248,18 @@ namespace EeSilent
             try
             {
                 process = Process.Start(sRunPath, sFilled);
-                // Exited is raised on the bar's UI thread, so RunProgram_Exited can touch the
-                // forms directly.
-                process.SynchronizingObject = oFmBar;
-                process.EnableRaisingEvents = true;
-                process.Exited += RunProgram_Exited;
                 bRet = true;
-                sInfo = $"pid {process.Id}";
-                sInfo += $", {process.ProcessName}";
+                // A file handed to a program that is already running gives no process object.
+                if (process != null)
+                {
+                    // Exited is raised on the bar's UI thread, so RunProgram_Exited can touch the
+                    // forms directly.
+                    process.SynchronizingObject = oFmBar;
+                    process.EnableRaisingEvents = true;
+                    process.Exited += RunProgram_Exited;
+                    sInfo = $"pid {process.Id}";
+                    sInfo += $", {process.ProcessName}";
+                }
             }
             catch (Exception exp)
             {
