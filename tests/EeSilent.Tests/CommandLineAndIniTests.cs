@@ -316,6 +316,7 @@ namespace EeSilent.Tests
                 "KUp=U,Up,Right,Home",
                 "ShowShortA=Control|Alt|F12,False",
                 "SceneName=試験シーン",
+                "Other01=0,5,True,True,False,False,False,False,False,False,True,Indeterminate,False",
             };
             var ls = File.ReadAllLines(IniPath(sDir)).ToList();
             foreach (string s in saChange) {

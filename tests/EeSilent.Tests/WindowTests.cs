@@ -159,6 +159,15 @@ namespace EeSilent.Tests
             Assert.True(RunningProgram.Wait(() => RunningProgram.Ui(() => fmLog.oFmLog.dgvLog.Rows.Cast<DataGridViewRow>()
                 .Any(r => (r.Cells[2].Value as string ?? "").Contains("音量")))));
             RunningProgram.Command(EnumCmd.HideLog);
+            // the toggle shows and hides the log and keeps 非アクティブで閉じる on
+            bool bBefore = Params.oSetgs.oVolView.CloseInactive;
+            Params.oSetgs.oVolView.CloseInactive = true;
+            RunningProgram.Command(EnumCmd.ShowHideLog);
+            Assert.True(RunningProgram.Ui(() => fmLog.oFmLog.Visible));
+            RunningProgram.Command(EnumCmd.ShowHideLog);
+            Assert.False(RunningProgram.Ui(() => fmLog.oFmLog.Visible));
+            Assert.True(Params.oSetgs.oVolView.CloseInactive);
+            Params.oSetgs.oVolView.CloseInactive = bBefore;
         }
 
         /// <summary>Opens the log window's menu as a right click does and clicks the item.</summary>
@@ -215,6 +224,20 @@ namespace EeSilent.Tests
             string sRow = SelectNewVolumeRow();
             LogMenu("選択行をコピー");
             Assert.True(RunningProgram.Wait(() => RunningProgram.Ui(() => Clipboard.GetText()).Contains(sRow)));
+            // with the rows of the other origins hidden, the selected row alone is deleted
+            var dcFlag = RunningProgram.Field<System.Collections.Generic.Dictionary<CheckBox, EnumFlag>>(typeof(fmLog), "dcFlag");
+            int n = RunningProgram.LogRows(o => "").Length;
+            RunningProgram.Ui(() => {
+                var r = VolumeRows().Last();
+                var eFlag = (EnumFlag)((System.Data.DataRowView)r.DataBoundItem).Row[1];
+                foreach (var o in dcFlag) o.Key.Checked = o.Value == eFlag;
+                fmLog.oFmLog.dgvLog.ClearSelection();
+                VolumeRows().Last().Selected = true;
+            });
+            LogMenu("選択行を削除");
+            Assert.True(RunningProgram.Wait(() => RunningProgram.LogRows(o => "").Length == n - 1));
+            Assert.DoesNotContain(sRow, RunningProgram.LogRows(o => o[2] + "\t" + o[3]));
+            RunningProgram.Ui(() => { foreach (var o in dcFlag) o.Key.Checked = true; });
             LogMenu("全行削除");
             Assert.True(RunningProgram.Wait(() => RunningProgram.Ui(() => fmLog.oFmLog.dgvLog.Rows.Count) == 0));
         }
