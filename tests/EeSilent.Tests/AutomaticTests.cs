@@ -5,7 +5,7 @@ using Xunit;
 
 namespace EeSilent.Tests
 {
-    /// <summary>Jobs D: presets, timed scenes (自動), silent mode (消音), no-sound detection (無音).</summary>
+    /// <summary>Presets, timed scenes (自動), silent mode (消音), no-sound detection (無音).</summary>
     [Collection("Running")]
     public class AutomaticTests
     {

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace EeSilent.Tests
 {
-    /// <summary>Jobs A1–A6 (command line, second start, help, restart/reset, exit) and H1–H2 (ini file, DPI change).</summary>
+    /// <summary>The command line, the second start, help, restart/reset, exit, the ini file and a DPI change.</summary>
     [Collection("Running")]
     public class CommandLineAndIniTests
     {
@@ -61,7 +61,7 @@ namespace EeSilent.Tests
             }
         }
 
-        // ---- A1 display options
+        // ---- display options
 
         [Fact]
         public void DisplayOptionsChooseTheBarAndMeterAndAreSavedAtExit()
@@ -84,7 +84,7 @@ namespace EeSilent.Tests
             Assert.Equal("未定義のオプションが指定されました。\r\n" + sFirst, sError);
         }
 
-        // ---- A2 commands
+        // ---- commands
 
         [Fact]
         public void ASecondStartHandsItsCommandsToTheRunningCopy()
@@ -182,7 +182,7 @@ namespace EeSilent.Tests
             else Assert.Contains(sInError, sError);
         }
 
-        // ---- A3 help
+        // ---- help
 
         [Fact]
         public void HelpWithoutAHelpFileSaysSo()
@@ -204,7 +204,7 @@ namespace EeSilent.Tests
             Assert.Contains("stand-in PDF viewer: page (first), file " + sPdf, sErr);
         }
 
-        // ---- A4 restart, reset, -ini, -wait
+        // ---- restart, reset, -ini, -wait
 
         [Fact]
         public void RestartSavesTheIniAndStartsTheNextCopyWithTheSameIniAndWait()
@@ -261,7 +261,7 @@ namespace EeSilent.Tests
             Assert.Equal(("", bReset, bWait), (r.sError, r.bReset, r.bWait));
         }
 
-        // ---- A5 exit
+        // ---- exit
 
         [Fact]
         public void TheWindowsCloseOnlyHidesTheBar()
@@ -282,7 +282,7 @@ namespace EeSilent.Tests
             Assert.DoesNotContain(RunningProgram.Ui(() => fmBar.oFmBar.OwnedForms), f => f.GetType().Name == "MessageBoxForm");
         }
 
-        // ---- A6 customize
+        // ---- customize
 
         [Fact]
         public void CustomizeEditsTheIniWithTheSystemEditorAndRestartsWithWait()
@@ -301,7 +301,7 @@ namespace EeSilent.Tests
             EndNextCopy(sDir, "-ini:EeSilent.ini");
         }
 
-        // ---- H1 ini file
+        // ---- ini file
 
         [Fact]
         public void TheIniComesBackIdenticallyAtTheNextStart()
@@ -356,7 +356,7 @@ namespace EeSilent.Tests
             Assert.Equal(bOld, File.Exists(sOld));
         }
 
-        // ---- H2 display change
+        // ---- display change
 
         [Fact]
         public void ADpiChangeAsksBeforeTheRestart()

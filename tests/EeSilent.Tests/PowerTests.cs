@@ -10,7 +10,7 @@ using Xunit;
 
 namespace EeSilent.Tests
 {
-    /// <summary>Jobs C (power plans, brightness, CPU, cooling) and E (standby … reboot, screen saver).</summary>
+    /// <summary>Power plans, brightness, CPU, cooling, standby … reboot and the screen saver.</summary>
     [Collection("Running")]
     public class PowerTests
     {
@@ -59,7 +59,7 @@ namespace EeSilent.Tests
         static int Cooling() { Guid g = Active(); return Util.iSystemCoolingPolicy(ref g, true); }
 
         [Fact]
-        public void C1_CommandLineSetsBrightnessAndCpuOfTheActivePlan()
+        public void CommandLineSetsBrightnessAndCpuOfTheActivePlan()
         {
             NoPlanJustSwitched();
             RunningProgram.Ui(() => fmBar.EntryCmdLineCmds("明るさ40,速さ最小30,速さ最大80", EnumRequest.CommandLine, "test"));
@@ -68,7 +68,7 @@ namespace EeSilent.Tests
         }
 
         [Fact]
-        public void C1_TheBarShowsTheBrightnessACommandSetAsTheHostAnnouncesIt()
+        public void TheBarShowsTheBrightnessACommandSetAsTheHostAnnouncesIt()
         {
             int iBefore = Bright();
             NoPlanJustSwitched();
@@ -88,7 +88,7 @@ namespace EeSilent.Tests
         [InlineData((int)EnumCmd.UpBright, 1)]
         [InlineData((int)EnumCmd.DownCpuMax, -1)]
         [InlineData((int)EnumCmd.UpCpuMin, 1)]
-        public void C1_UpDownCommandsStepTheValue(int iCmd, int iSign)
+        public void UpDownCommandsStepTheValue(int iCmd, int iSign)
         {
             var eCmd = (EnumCmd)iCmd;
             NoPlanJustSwitched();
@@ -104,7 +104,7 @@ namespace EeSilent.Tests
         }
 
         [Fact]
-        public void C2_PlanCommandsSwitchTheActivePlan()
+        public void PlanCommandsSwitchTheActivePlan()
         {
             Assert.True(RunningProgram.Command(EnumCmd.PowerHightPerf));
             Assert.Equal(gHigh, Active());
@@ -115,7 +115,7 @@ namespace EeSilent.Tests
         }
 
         [Fact]
-        public void C4_CoolingCommandsSetAndSwitchThePolicy()
+        public void CoolingCommandsSetAndSwitchThePolicy()
         {
             Assert.True(RunningProgram.Command(EnumCmd.CoolingPassive));
             Assert.Equal(0, Cooling());
@@ -134,7 +134,7 @@ namespace EeSilent.Tests
             c.OfType<ToolStripMenuItem>().First(i => i.Text.StartsWith(sStart));
 
         [Fact]
-        public void C2_MenuActivatesAPlan()
+        public void MenuActivatesAPlan()
         {
             var m = PowerMenu();
             var it = Item(Item(m.Items, "電源プランを適用する").DropDownItems, "高パフォーマンス");
@@ -162,7 +162,7 @@ namespace EeSilent.Tests
         static ToolStripMenuItem PlanItem(string sMenu, string sPlan) => Item(Item(PowerMenu().Items, sMenu).DropDownItems, sPlan);
 
         [Fact]
-        public void C3_MenuDuplicatesRenamesDescribesAndDeletesAPlan()
+        public void MenuDuplicatesRenamesDescribesAndDeletesAPlan()
         {
             ClickAndAnswer(PlanItem("電源プランを作成(複製)する", "バランス"), Input("複製テスト"));
             Assert.True(Util.bFindPowerScheme("複製テスト", out Guid g));
@@ -177,7 +177,7 @@ namespace EeSilent.Tests
         }
 
         [Fact]
-        public void C3_MenuRestoresAPlanAndAllPlansToDefaults()
+        public void MenuRestoresAPlanAndAllPlansToDefaults()
         {
             Guid g = gHigh;
             Util.bSetCpuThrottleMax(ref g, true, 33, false);
@@ -196,7 +196,7 @@ namespace EeSilent.Tests
         static FieldInfo fiSchemeSetd = typeof(fmBar).GetField("oSchemeSetd", BindingFlags.Static | BindingFlags.NonPublic);
 
         [Fact]
-        public void C5_OutsidePlanChangeIsTurnedBackAndLogged()
+        public void OutsidePlanChangeIsTurnedBackAndLogged()
         {
             Assert.True(RunningProgram.Command(EnumCmd.PowerBalance));
             Seen();
@@ -214,7 +214,7 @@ namespace EeSilent.Tests
         }
 
         [Fact]
-        public void C5_OwnPlanCommandIsNotTurnedBack()
+        public void OwnPlanCommandIsNotTurnedBack()
         {
             var eSave = Params.oSetgs.oVolBar.ExtSchemeChg;
             fiSchemeSetd.SetValue(null, gBalanced);
@@ -228,7 +228,7 @@ namespace EeSilent.Tests
         }
 
         [Fact]
-        public void C5_PlanOfTheLastExitIsRestoredAtStart()
+        public void PlanOfTheLastExitIsRestoredAtStart()
         {
             var gSave = Params.oSetgs.oVolBar.SchemeExit;
             Params.oSetgs.oVolBar.SchemeExit = gHigh;
@@ -241,7 +241,7 @@ namespace EeSilent.Tests
         }
 
         [Fact]
-        public void C5_PowerLineChangeAppliesTheAcPlan()
+        public void PowerLineChangeAppliesTheAcPlan()
         {
             string sSave = Params.oSetgs.oOther.SchemeAC;
             Params.oSetgs.oOther.SchemeAC = "高パフォーマンス";
@@ -257,7 +257,7 @@ namespace EeSilent.Tests
         }
 
         [Fact]
-        public void E2_SaverMenuShowsTheRegistryValues()
+        public void SaverMenuShowsTheRegistryValues()
         {
             string[] asKey = { "ScreenSaverIsSecure", "ScreenSaveTimeOut", "SCRNSAVE.EXE" };
             using (var k = Registry.CurrentUser.CreateSubKey(@"Control Panel\Desktop")) {
@@ -281,7 +281,7 @@ namespace EeSilent.Tests
         }
 
         [Fact]
-        public void E2_RunningSaverIsSeenAndSilences()
+        public void RunningSaverIsSeenAndSilences()
         {
             var o = Params.oSetgs.oVolSilent.oSilent[(int)EnumSilent.ScreenSaver];
             RunningProgram.Ui(() => { RunningProgram.Volume.Mute = false; o.Enabled = true; o.SetMute = true; fmBar.SetDetectSaver(); });
@@ -306,7 +306,7 @@ namespace EeSilent.Tests
         [InlineData("ログオフ", "ExitWindowsEx(flags=0x0,")]
         [InlineData("シャットダウン", "ExitWindowsEx(flags=0x1,")]
         [InlineData("リブート", "ExitWindowsEx(flags=0x2,")]
-        public void E1_SessionEndCallsWindowsAndDropsTheRest(string sCmd, string sCall)
+        public void SessionEndCallsWindowsAndDropsTheRest(string sCmd, string sCall)
         {
             string sDir = Path.Combine(Path.GetTempPath(), "eesilent-exit-" + Guid.NewGuid().ToString("N"));
             Assert.Equal(0, Exe.Run(sDir, out string sErr, $"-cmd:{sCmd},音量30"));
@@ -317,7 +317,7 @@ namespace EeSilent.Tests
         [Theory]
         [InlineData("スタンバイ", "SetSuspendState(hibernate=0,")]
         [InlineData("休止", "SetSuspendState(hibernate=1,")]
-        public void E1_StandbyAndHibernateCallWindows(string sCmd, string sCall)
+        public void StandbyAndHibernateCallWindows(string sCmd, string sCall)
         {
             string sDir = Path.Combine(Path.GetTempPath(), "eesilent-exit-" + Guid.NewGuid().ToString("N"));
             Assert.Equal(0, Exe.Run(sDir, out string sErr, $"-cmd:{sCmd},終了"));

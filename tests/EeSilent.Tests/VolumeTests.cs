@@ -5,7 +5,7 @@ using Xunit;
 
 namespace EeSilent.Tests
 {
-    /// <summary>Jobs B1–B6 and H3: volume, mute, limit, balance, fades, audio device, outside changes.</summary>
+    /// <summary>Volume, mute, limit, balance, fades, audio device, outside changes.</summary>
     [Collection("Running")]
     public class VolumeTests
     {
@@ -34,7 +34,6 @@ namespace EeSilent.Tests
             RunningProgram.Ui(() => { });
         }
 
-        // B1
         [Fact]
         public void ShiftUpRaisesTheVolumeByMultiShiftSteps()
         {
@@ -77,7 +76,6 @@ namespace EeSilent.Tests
             Assert.True(Near(V.Channels[1].VolumeLevelScalar, 0.5f));
         }
 
-        // B2
         [Fact]
         public void TimedMuteMutesShowsTheEndAndUnmutes()
         {
@@ -118,7 +116,6 @@ namespace EeSilent.Tests
             Assert.Contains(LogRows(), s => s.EndsWith("時間ミュート キャンセル"));
         }
 
-        // B3 and H3
         [Fact]
         public void LimitPutsAnOutsideRaiseBack()
         {
@@ -144,7 +141,6 @@ namespace EeSilent.Tests
             finally { RunningProgram.Command(EnumCmd.Limit9); }
         }
 
-        // B4
         [Fact]
         public void BalanceWindowSetsAChannel()
         {
@@ -175,7 +171,6 @@ namespace EeSilent.Tests
             Assert.True(RunningProgram.Wait(() => Near(V.Channels[1].VolumeLevelScalar, 0.5f, 0.01f)), $"{V.Channels[1].VolumeLevelScalar}");
         }
 
-        // B5
         [Fact]
         public void ManualFadeMuteRampsDownThenMutes()
         {
@@ -191,7 +186,6 @@ namespace EeSilent.Tests
             finally { RunningProgram.Command(EnumCmd.FadeManOff); V.Mute = false; }
         }
 
-        // B6
         [Fact]
         public void RecordingDeviceIsControlled()
         {
@@ -205,7 +199,6 @@ namespace EeSilent.Tests
             finally { RunningProgram.Command(EnumCmd.AudioDevR0); }
         }
 
-        // B6 and H3
         [Fact]
         public void UnpluggedDeviceFallsBackToTheDefaultAndIsRefused()
         {
@@ -223,7 +216,6 @@ namespace EeSilent.Tests
             finally { oHeadphones.State = EDeviceState.DEVICE_STATE_ACTIVE; RunningProgram.Command(EnumCmd.AudioDevR0); }
         }
 
-        // H3
         [Fact]
         public void OutsideChangeShowsOnTheBarAndIsLoggedAsExternal()
         {

@@ -6,14 +6,14 @@ using Xunit;
 
 namespace EeSilent.Tests
 {
-    /// <summary>Jobs F1–F5: the bar, the 総合調節 window, the meter, the log and the status line.</summary>
+    /// <summary>The bar, the 総合調節 window, the meter, the log and the status line.</summary>
     [Collection("Running")]
     public class WindowTests
     {
         static int BarValue() => RunningProgram.Ui(() => fmBar.oFmBar.pbeBar.Value);
 
         [Fact]
-        public void F1_BarShowsTheVolumeSwitchesItsObjectAndHides()
+        public void BarShowsTheVolumeSwitchesItsObjectAndHides()
         {
             RunningProgram.Volume.MasterVolumeLevelScalar = 0.5f;
             Assert.True(RunningProgram.Command(EnumCmd.ShowSound));
@@ -27,7 +27,7 @@ namespace EeSilent.Tests
         }
 
         [Fact]
-        public void F1_RevertPutsTheBarBackAtTheSavedCornerAndSize()
+        public void RevertPutsTheBarBackAtTheSavedCornerAndSize()
         {
             RunningProgram.Command(EnumCmd.ShowSound);
             var p0 = RunningProgram.Ui(() => fmBar.oFmBar.Location);
@@ -42,7 +42,7 @@ namespace EeSilent.Tests
         }
 
         [Fact]
-        public void F1_DraggingTheBarMovesItButNotOutOfTheWorkingArea()
+        public void DraggingTheBarMovesItButNotOutOfTheWorkingArea()
         {
             RunningProgram.Command(EnumCmd.ShowSound);
             var o = Params.oSetgs.oOther;
@@ -64,7 +64,7 @@ namespace EeSilent.Tests
         }
 
         [Fact]
-        public void F1_TheRevertOfAnOutsideMoveDoesNotRevertItself()
+        public void TheRevertOfAnOutsideMoveDoesNotRevertItself()
         {
             RunningProgram.Command(EnumCmd.ShowSound);
             var f = fmBar.oFmBar;
@@ -86,7 +86,7 @@ namespace EeSilent.Tests
         }
 
         [Fact]
-        public void F2_BarEachWithChannelsHasOneBarPerChannelAndSetsAChannel()
+        public void BarEachWithChannelsHasOneBarPerChannelAndSetsAChannel()
         {
             RunningProgram.Command(EnumCmd.ShowBarEachChOn);
             Assert.True(RunningProgram.Wait(() => fmBarEach.oFmBarEach != null && RunningProgram.Ui(() => fmBarEach.oFmBarEach.Visible)));
@@ -106,7 +106,7 @@ namespace EeSilent.Tests
         static int Peak(int iBar) => RunningProgram.Ui(() => (iBar == 0 ? fmBar.oFmMeter.dpsBar0 : fmBar.oFmMeter.dpsBar1).Value);
 
         [Fact]
-        public void F3_PeakHoldKeepsTheHighestPeakUntilTheMenuResetsIt()
+        public void PeakHoldKeepsTheHighestPeakUntilTheMenuResetsIt()
         {
             bool bMonoAuto = Params.oSetgs.oVolMeter.MonoStereo;
             RunningProgram.Volume.Mute = false;
@@ -133,7 +133,7 @@ namespace EeSilent.Tests
         }
 
         [Fact]
-        public void F3_MonauralShowsOneBarAndStereoTwoAndTheScaleSwitchesTheUnit()
+        public void MonauralShowsOneBarAndStereoTwoAndTheScaleSwitchesTheUnit()
         {
             bool bMonoAuto = Params.oSetgs.oVolMeter.MonoStereo;
             RunningProgram.Command(EnumCmd.ShowMeter);
@@ -151,7 +151,7 @@ namespace EeSilent.Tests
         }
 
         [Fact]
-        public void F4_LogWindowGetsARowWhenTheVolumeChanges()
+        public void LogWindowGetsARowWhenTheVolumeChanges()
         {
             RunningProgram.Command(EnumCmd.ShowLog);
             Assert.True(RunningProgram.Ui(() => fmLog.oFmLog.Visible));
@@ -203,7 +203,7 @@ namespace EeSilent.Tests
         }
 
         [Fact]
-        public void F4_LogMenuSavesTheSelectedRowToTheChosenFile()
+        public void LogMenuSavesTheSelectedRowToTheChosenFile()
         {
             string sRow = SelectNewVolumeRow();
             string sFile = System.IO.Path.Combine(RunningProgram.sConfig, "saved.log");
@@ -219,7 +219,7 @@ namespace EeSilent.Tests
         }
 
         [Fact]
-        public void F4_LogMenuCopiesTheSelectedRowAndDeletesAllRows()
+        public void LogMenuCopiesTheSelectedRowAndDeletesAllRows()
         {
             string sRow = SelectNewVolumeRow();
             LogMenu("選択行をコピー");
@@ -243,7 +243,7 @@ namespace EeSilent.Tests
         }
 
         [Fact]
-        public void F4_LogFileGetsEachRowAsATabSeparatedLine()
+        public void LogFileGetsEachRowAsATabSeparatedLine()
         {
             System.IO.Directory.CreateDirectory(EeSilent.sAppData);     // made by the first ini write
             var cx = RunningProgram.Field<CheckBox>(fmLog.oFmLog, "cxToFile");
@@ -254,7 +254,7 @@ namespace EeSilent.Tests
         }
 
         [Fact]
-        public void F5_StatusHistoryShowsAndCopiesAndTheKeyListsShow()
+        public void StatusHistoryShowsAndCopiesAndTheKeyListsShow()
         {
             RunningProgram.Ui(() => fmBar.WriteStatus(System.DateTime.Now, EnumFlag.Other, "テスト状態"));
             RunningProgram.Command(EnumCmd.ShowStatusLog);
