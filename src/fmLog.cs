@@ -500,33 +500,30 @@ namespace EeSilent
                     oDataTable.Rows.Clear();
                     break;
                 case "選択行を削除":
-                    // The table rows behind the selected grid rows are collected first and then
-                    // removed, so filtering or sorting of the grid does not change which rows go.
-                    List<DataRow> loDel = new List<DataRow>();
+                    // Indices run from last to first so removing a row does not shift the index of
+                    // rows still to be checked. Each grid row removes the table row behind it, so
+                    // filtering or sorting of the grid does not change which rows go.
                     for (int i = 0; i < iRows; i++)
                     {
                         j = iRows - i - 1;
-                        if (dgvLog.Rows[j].Selected) loDel.Add(((DataRowView)dgvLog.Rows[j].DataBoundItem).Row);
+                        if (dgvLog.Rows[j].Selected) oDataTable.Rows.Remove(((DataRowView)dgvLog.Rows[j].DataBoundItem).Row);
                     }
-                    foreach (DataRow oDel in loDel) oDataTable.Rows.Remove(oDel);
                     dgvLog.ClearSelection();
                     break;
                 case "選択行以前を削除":
                     if (iSelRows != 1) return;
-                    // The rows are collected first, as for the selected rows above.
-                    List<DataRow> loDelB = new List<DataRow>();
+                    // Removal runs downward from the selected index, so the smaller indices still
+                    // to remove are not shifted.
                     for (int i = iIndex; i >= 0; i--)
-                        loDelB.Add(((DataRowView)dgvLog.Rows[i].DataBoundItem).Row);
-                    foreach (DataRow oDel in loDelB) oDataTable.Rows.Remove(oDel);
+                        oDataTable.Rows.Remove(((DataRowView)dgvLog.Rows[i].DataBoundItem).Row);
                     dgvLog.ClearSelection();
                     break;
                 case "選択行以降を削除":
                     if (iSelRows != 1) return;
-                    // The selected row itself is included; the rows are collected first, as above.
-                    List<DataRow> loDelF = new List<DataRow>();
+                    // The selected row itself is included; removal runs downward from the end so
+                    // each index stays valid.
                     for (int i = iRows-1; i >= iIndex; i--)
-                        loDelF.Add(((DataRowView)dgvLog.Rows[i].DataBoundItem).Row);
-                    foreach (DataRow oDel in loDelF) oDataTable.Rows.Remove(oDel);
+                        oDataTable.Rows.Remove(((DataRowView)dgvLog.Rows[i].DataBoundItem).Row);
                     dgvLog.ClearSelection();
                     break;
                 case "全行をファイルに保存":
