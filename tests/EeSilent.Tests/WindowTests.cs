@@ -214,7 +214,8 @@ namespace EeSilent.Tests
                 PreferenceTests.AllControls(f).OfType<ComboBox>().Last(c => c.Text.EndsWith(".log")).Text = sFile;
                 PreferenceTests.AllControls(f).OfType<Button>().First(o => o.Text == "Open").PerformClick();
             });
-            Assert.True(RunningProgram.Wait(() => System.IO.File.Exists(sFile)));
+            // File.WriteAllLines makes the file before it writes the lines
+            Assert.True(RunningProgram.Wait(() => System.IO.File.Exists(sFile) && System.IO.File.ReadAllText(sFile) != ""));
             Assert.Contains(sRow, System.IO.File.ReadAllLines(sFile).Single(s => s != ""));
         }
 
